@@ -98,6 +98,7 @@ public class FirstScreenManager : MonoBehaviour
     {
         slider.SetActive(false);
         StartCoroutine(delayHelp());
+        GoogleMobileAdsHandler.OnRewardVideoClosed += OnRewarded;
 
         // These key names must match the ones the buy methods write, or purchases reset on the
         // next launch. Inspector costs and increments only apply when no key is saved yet.
@@ -264,9 +265,13 @@ public class FirstScreenManager : MonoBehaviour
     }
     public void musicSwitchClicked()
     {
+        GlobalValues.isMusic = !GlobalValues.isMusic;
+        SoundManager.MusicVolume = SoundManager.BgAudioVolume = GlobalValues.isMusic ? 1 : 0;
     }
     public void soundSwitchClicked()
     {
+        GlobalValues.isSound = !GlobalValues.isSound;
+        SoundManager.SoundVolume = GlobalValues.isSound ? 1 : 0;
     }
 
     #region MenuScreenFunctions
@@ -462,14 +467,14 @@ public class FirstScreenManager : MonoBehaviour
 
     public void collectDoubleOfflineEarnings()
     {
-        // The ad system is expected to call OnRewarded when the ad ends; any status other than
-        // Complete forfeits the earnings entirely.
+        // The ad system calls OnRewarded when the ad ends; any status other than Success forfeits
+        // the earnings entirely.
         JCBridge.LaunchRewardVideoAd();
     }
 
     public void OnRewarded()
     {
-        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Complete)
+        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Success)
         {
             ScoreManager.instance.creditEarnings(earnedAmt * 2);
             earnedAmt = 0;
@@ -503,5 +508,10 @@ public class FirstScreenManager : MonoBehaviour
         }
         // Loads by build index, so the scene order in the build settings matters.
         SceneManager.LoadScene(1);
+    }
+
+    private void OnDestroy()
+    {
+        GoogleMobileAdsHandler.OnRewardVideoClosed -= OnRewarded;
     }
 }

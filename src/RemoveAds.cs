@@ -18,6 +18,7 @@ public class RemoveAds : MonoBehaviour {
 	}
 	
 	public void RemoveAd(){
+		PurchaseManager.instance.BuyInAppNum(1);
 	}
 
 	void OnDestroy() {

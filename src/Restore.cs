@@ -19,5 +19,6 @@ public class Restore : MonoBehaviour {
 	/// The button binding refers to this exact name, so renaming it breaks the hookup.
 	/// </summary>
 	public void ResoreInApp(){
+		PurchaseManager.instance.RestorePurchases();
 	}
 }
