@@ -53,7 +53,7 @@ public class DisplaySelectedPlayer  : MonoBehaviour {
 	{
 		// Starts at 2 because slot 1 is the starting character and never counts as new; slot 0 of
 		// the stats array is unused.
-		for(int i = 2; i < PlayerList.instance.players.Count; i++)
+		for(int i = 2; i <= PlayerList.instance.players.Count; i++)
 		{
 			// New means status 0 to 2: unlocked or alerted but not yet played with. Locked (-1)
 			// and played (3) are excluded.
