@@ -25,7 +25,7 @@ namespace Tests
 		{
 			Game.Start(_ => PlayerPrefs.SetInt("currentLevel", 2));
 			Assert.Equal("Level2", Game.Scene);
-			Assert.Equal(1, PlayerPrefs.GetInt("home"));
+			Assert.True(Game.Active("PlayButton"));
 			Assert.NotNull(SoundManager.instance);
 			Game.NoExceptions();
 		}
