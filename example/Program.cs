@@ -41,6 +41,7 @@ namespace Example
 				case "drag": Device.Drag(Number(w[1]), w.Length > 2 ? int.Parse(w[2]) : 10); break;
 				case "press": Host.SetKey(Key(w[1]), true); break;
 				case "release": Host.SetKey(Key(w[1]), false); break;
+				case "click": Host.SetMouseButton(0, true); Host.Step(); Host.SetMouseButton(0, false); break;
 				case "axis": Host.SetAxis(w[1], Number(w[2])); break;
 				case "touch": Device.Touch(w[1], w.Length > 2 ? w[2] : "Enter"); break;
 				case "wait": Host.Run(Number(w[1])); return true;

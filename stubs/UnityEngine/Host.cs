@@ -146,6 +146,7 @@ namespace UnityEngine
 
 		internal static void Send(GameObject go, string name, object arg, bool withArg, SendMessageOptions options)
 		{
+			if (!go.activeInHierarchy) return;
 			bool received = false;
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
 				if (!b.destroyed) received |= Call(b, name, arg, withArg);
