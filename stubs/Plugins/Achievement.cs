@@ -2,25 +2,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Achievement : MonoBehaviour
+public class Achievement : PersistentService<Achievement>
 {
-	public static Achievement instance;
-
 	public string[] acheivementsID = { "achievement_1", "achievement_2", "achievement_3", "achievement_4", "achievement_5", "achievement_6" };
 	public List<KeyValuePair<string, double>> reported = new List<KeyValuePair<string, double>>();
-
-	void Awake()
-	{
-		if (instance == null)
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
-		else
-		{
-			Destroy(gameObject);
-		}
-	}
 
 	public void ReportProgress(string id, double progress)
 	{

@@ -2,26 +2,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class LocalGCManager : MonoBehaviour
+public class LocalGCManager : PersistentService<LocalGCManager>
 {
 	public const string LEADERBOARD_ID = "leaderboard_best_score";
 
-	public static LocalGCManager instance;
-
 	public List<KeyValuePair<string, long>> reported = new List<KeyValuePair<string, long>>();
-
-	void Awake()
-	{
-		if (instance == null)
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
-		else
-		{
-			Destroy(gameObject);
-		}
-	}
 
 	public void ReportScore(long score, string leaderboardId)
 	{

@@ -1,23 +1,8 @@
 // Stand-in for the in-app billing PurchaseManager: no store, so buying and restoring answer unpaid.
 using UnityEngine;
 
-public class PurchaseManager : MonoBehaviour
+public class PurchaseManager : PersistentService<PurchaseManager>
 {
-	public static PurchaseManager instance;
-
-	void Awake()
-	{
-		if (instance == null)
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
-		else
-		{
-			Destroy(gameObject);
-		}
-	}
-
 	public void BuyInAppNum(int product)
 	{
 		Debug.Log("Purchase: product " + product + " not bought (no store)");

@@ -2,23 +2,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class bl_SceneLoader : MonoBehaviour
+public class bl_SceneLoader : PersistentService<bl_SceneLoader>
 {
-	public static bl_SceneLoader instance;
-
-	void Awake()
-	{
-		if (instance == null)
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
-		else
-		{
-			Destroy(gameObject);
-		}
-	}
-
 	public void LoadLevel(string name)
 	{
 		SceneManager.LoadScene(name);
