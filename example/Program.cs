@@ -9,11 +9,13 @@ namespace Example
 	public static class Program
 	{
 		public const string PrefsFile = "game.prefs";
+		static bool loaded; // a scene loaded at the end of a frame: Unity starts it in the next frame, before any input reaches it
 
 		public static void Main(string[] args)
 		{
 			Host.Reset(PrefsFile);
 			Scenes.Register();
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => loaded = true;
 			Host.Start();
 			Host.Step();
 			string line;
@@ -21,6 +23,7 @@ namespace Example
 			{
 				line = line.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
+				while (loaded) { loaded = false; Host.Step(); }
 				Console.WriteLine("> " + line);
 				if (!Run(line)) return;
 			}

@@ -41,7 +41,7 @@ public class LevelManager : MonoBehaviour
         CurrentLevel = Application.loadedLevel - 1;
         setUI();
         //set UI values
-        if (playingLevelNum >= 10 || nextLevelNum >= 10)
+        if (playingLevelNum >= 10)
         {
             LevelBarScript.instance.currentLevelNum.text = playingLevelNum.ToString();
             LevelBarScript.instance.nexttLevelNum.text = nextLevelNum.ToString();
