@@ -59,9 +59,9 @@ public class MissedBossDashEffect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Fires once the boss is more than 2.5 units behind the player, and only while grounded
-		// and in play.
+		// and in play: not after a death, nor after the win (the fallen boss stays on the road).
 		if (transform.position.z - Player.gameObject.transform.position.z < -2.5f && !missedFlag && !playerForceFlag && !missGameOverFlag &&
-		 GlobalValues.gameStarted && !GameManager.instance.gameOverFlag && MovementController.instance.isGrounded) {
+		 GlobalValues.gameStarted && !GameManager.instance.gameOverFlag && !MovementController.instance.isLevelComplete && MovementController.instance.isGrounded) {
 			missedFlag = true;
 			missGameOverFlag = true;
 			if(Time.timeScale < 1.0f){
