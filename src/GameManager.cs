@@ -77,6 +77,9 @@ public class GameManager : MonoBehaviour {
 
     public void GameOver()
     {
+        // A run ends once, and not after a win (a later crash or energy timeout is ignored).
+        if (gameOverFlag || MovementController.instance.isLevelComplete)
+            return;
         GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "Failed_Level"+LevelManager.instance.playingLevelNum);
 
         gameOverFlag = true;

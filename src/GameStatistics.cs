@@ -7,7 +7,7 @@ using UnityEngine;
 public class GameStatistics {
 
 	/// <summary>
-	/// Boost pad jumps, counted once per level by MovementController.
+	/// Boost pad jumps, counted by MovementController once per boost.
 	/// </summary>
 	public static int Jump_X_times
 	{

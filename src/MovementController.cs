@@ -191,8 +191,9 @@ public class MovementController : MonoBehaviour
 			if (!isLevelComplete && !isDead)
 				LevelBarScript.instance.sliderUpdate((int)distanceCovered);
 
-			// Disabling this component stops Update and FixedUpdate, so completion fires once.
-			if (distanceCovered > GameManager.instance.levelDistance)
+			// Disabling this component stops Update and FixedUpdate, so completion fires once. A run
+			// already over (energy timeout, fall) rides on but is not completed.
+			if (distanceCovered > GameManager.instance.levelDistance && !GameManager.instance.gameOverFlag)
 			{
 				GameManager.instance.LevelComplete();
 				isLevelComplete = true;
