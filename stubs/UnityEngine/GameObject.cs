@@ -147,7 +147,6 @@ namespace UnityEngine
 				if (awoken && gameObject.activeInHierarchy && !destroyed) Host.SetEnabled(this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 		internal override void Reset() { base.Reset(); awoken = started = onEnableCalled = false; }
 	}
 }

@@ -181,7 +181,7 @@ namespace UnityEngine
 		{
 			foreach (Invocation i in invokes.Where(i => Time.time >= i.at).ToList())
 			{
-				if (i.rate < 0f) invokes.Remove(i); else i.at += Math.Max(i.rate, 1e-4f);
+				i.at += Math.Max(i.rate, 1e-4f);
 				if (!i.target.destroyed && i.target.gameObject.activeInHierarchy) Call(i.target, i.method);
 			}
 		}

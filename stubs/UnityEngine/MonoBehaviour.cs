@@ -87,10 +87,7 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.FindAll(c => c.routine.GetType().Name.Contains("<" + methodName + ">"))) StopCoroutine(c); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) StopCoroutine(c); }
 
-		public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Invocation { target = this, method = methodName, at = Time.time + time, rate = -1f }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.invokes.Add(new Host.Invocation { target = this, method = methodName, at = Time.time + time, rate = repeatRate }); }
-		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.target == this); }
-		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 

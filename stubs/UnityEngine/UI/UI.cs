@@ -39,8 +39,6 @@ namespace UnityEngine.Events
 		List<UnityAction> listeners = new List<UnityAction>();
 		internal override void CopyListeners() { listeners = new List<UnityAction>(listeners); }
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke()
 		{
 			foreach (UnityAction call in listeners.ToArray())
@@ -53,7 +51,6 @@ namespace UnityEngine.Events
 		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		internal override void CopyListeners() { listeners = new List<UnityAction<T0>>(listeners); }
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void Invoke(T0 arg)
 		{
 			foreach (UnityAction<T0> call in listeners.ToArray())
