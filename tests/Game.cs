@@ -42,6 +42,16 @@ namespace Tests
 
 		public static bool Active(string name) { return Host.Find(name, false) != null; }
 
+		/// <summary>What the game prints (sounds, logs, analytics, ads, reports) while act runs.</summary>
+		public static string Heard(Action act)
+		{
+			System.IO.TextWriter was = Console.Out;
+			var heard = new System.IO.StringWriter();
+			Console.SetOut(heard);
+			try { act(); } finally { Console.SetOut(was); }
+			return heard.ToString();
+		}
+
 		public static void NoExceptions() { Assert.Empty(Host.Exceptions.Select(e => e.ToString())); }
 	}
 }

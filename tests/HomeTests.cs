@@ -32,17 +32,6 @@ namespace Tests
 
 		static string TempPrefs() { return Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N") + ".prefs"); }
 
-		// What the game prints (sounds played, logs, billing and ad answers) while act runs.
-		static string Heard(Action act)
-		{
-			TextWriter was = Console.Out;
-			var heard = new StringWriter();
-			Console.SetOut(heard);
-			try { act(); }
-			finally { Console.SetOut(was); }
-			return heard.ToString();
-		}
-
 		// Prefs of a player who quit the given minutes ago (negative: a quit time in the future).
 		static Action<int> QuitMinutesAgo(double minutes)
 		{
@@ -107,7 +96,7 @@ namespace Tests
 			Assert.Equal("6.0 Gs", Game.Text("BoostPowerValue"));
 			Assert.Equal("$600/hr", Game.Text("EarningsValue"));
 
-			string heard = Heard(() => Game.Tap("BuySpeedButton"));
+			string heard = Game.Heard(() => Game.Tap("BuySpeedButton"));
 			Assert.Equal("$990", Game.Text("MoneyText"));
 			Assert.Equal(new[] { "2", "140 mph", "$210" }, new[] { Game.Text("TopSpeedLevel"), Game.Text("TopSpeedValue"), Game.Text("TopSpeedCost") });
 			Assert.Equal(new[] { 990, 2, 140, 210 }, new[] { PlayerPrefs.GetInt("money"), PlayerPrefs.GetInt("topSpeedLevel"), PlayerPrefs.GetInt("topSpeedCurrentValue"), PlayerPrefs.GetInt("topSpeedCost") });
@@ -162,7 +151,7 @@ namespace Tests
 			Assert.Equal(0, PlayerPrefs.GetInt("money"));
 
 			Game.Start(QuitMinutesAgo(30));
-			Assert.Contains("Ad: reward video watched", Heard(() => Game.Tap("DoubleOfflineButton")));
+			Assert.Contains("Ad: reward video watched", Game.Heard(() => Game.Tap("DoubleOfflineButton")));
 			Game.Wait(0.1f);
 			Assert.Equal(600, PlayerPrefs.GetInt("money"));
 			Assert.Equal("$600", Game.Text("MoneyText"));
@@ -227,7 +216,7 @@ namespace Tests
 		public void PlayTurnsHomeIntoGameplayAndRestartGoesStraightIntoGameplay()
 		{
 			Game.Start();
-			string heard = Heard(() => { Game.Tap("PlayButton"); Host.Step(); });
+			string heard = Game.Heard(() => { Game.Tap("PlayButton"); Host.Step(); });
 			Assert.False(Game.Active("HomeCanvas"));
 			Assert.True(Game.Active("GameplayCanvas"));
 			Assert.True(GlobalValues.gameStarted);
@@ -268,7 +257,7 @@ namespace Tests
 		{
 			Game.Start();
 			AudioSource[] sources = SoundManager.instance.GetComponents<AudioSource>(); // background, music, effects
-			string heard = Heard(() =>
+			string heard = Game.Heard(() =>
 			{
 				SoundManager.PlayBgAudio("BgMusic");
 				SoundManager.PlayMusic("BgMusic");
@@ -283,13 +272,13 @@ namespace Tests
 
 			Game.Tap("MusicButton");
 			Game.Tap("SoundButton");
-			heard = Heard(() => { Game.Tap("PlayerSelectButton"); Game.Wait(0.1f); Game.Tap("BackButton"); Game.Wait(0.2f); });
+			heard = Game.Heard(() => { Game.Tap("PlayerSelectButton"); Game.Wait(0.1f); Game.Tap("BackButton"); Game.Wait(0.2f); });
 			Assert.Contains("\u266a button (muted)", heard);
 			Assert.Equal(new[] { 0f, 0f, 0f }, new[] { SoundManager.BgAudioVolume, SoundManager.MusicVolume, SoundManager.SoundVolume });
 
 			Game.Tap("MusicButton");
 			Game.Tap("SoundButton");
-			heard = Heard(() => Game.Tap("PlayButton"));
+			heard = Game.Heard(() => Game.Tap("PlayButton"));
 			Assert.Contains("\u266a BgMusic (loop)" + Environment.NewLine, heard);
 			Assert.Equal(new[] { 1f, 1f, 1f }, new[] { SoundManager.BgAudioVolume, SoundManager.MusicVolume, SoundManager.SoundVolume });
 			Game.NoExceptions();
@@ -299,7 +288,7 @@ namespace Tests
 		public void RemoveAdsRestoreAndUnlockAllReachBillingAndChangeNothingUnpaid()
 		{
 			Game.Start();
-			string heard = Heard(() => { Game.Tap("RemoveAdsButton"); Game.Tap("RestoreButton"); Game.Tap("UnlockAllButton"); });
+			string heard = Game.Heard(() => { Game.Tap("RemoveAdsButton"); Game.Tap("RestoreButton"); Game.Tap("UnlockAllButton"); });
 			Assert.Contains("Purchase: product 1 not bought", heard);
 			Assert.Contains("Purchase: nothing restored", heard);
 			Assert.Contains("Purchase: product 2 not bought", heard);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Example;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -25,16 +24,6 @@ namespace Tests
 			Game.Start(_ => { PlayerPrefs.SetInt("currentLevel", level); PlayerPrefs.SetInt("selectedPlayer", player); });
 			Game.Tap("PlayButton");
 			Game.Wait(1.1f);
-		}
-
-		// What the game prints (sounds, logs) while the action runs.
-		static string Heard(Action action)
-		{
-			TextWriter before = Console.Out;
-			var heard = new StringWriter();
-			Console.SetOut(heard);
-			try { action(); } finally { Console.SetOut(before); }
-			return heard.ToString();
 		}
 
 		static float Signed(float angle) { angle %= 360f; return angle > 180f ? angle - 360f : angle < -180f ? angle + 360f : angle; }
@@ -123,7 +112,7 @@ namespace Tests
 			Assert.Equal(target.position.z - 25f, rig.position.z, 2);
 			Assert.True(Camera.main.fieldOfView > 75f); // widened from 60 toward 80
 
-			string heard = Heard(() => Assert.True(Device.Touch("boost")));
+			string heard = Game.Heard(() => Assert.True(Device.Touch("boost")));
 			Assert.Contains("♪ Jump", heard);
 			Assert.Equal(1, GameStatistics.Jump_X_times);
 			Assert.True(Body.velocity.y > 50f);
@@ -134,7 +123,7 @@ namespace Tests
 			Assert.True(Body.velocity.z <= 50f); // braked in the air
 			Assert.True(Mathf.Abs(Signed(vehicle.localEulerAngles.x)) > 90f || Mathf.Abs(vehicle.localEulerAngles.y) > 90f); // mid-flip
 			Assert.Equal(target.position.z - 25f, rig.position.z, 2);
-			heard = Heard(() => Game.Wait(2f));
+			heard = Game.Heard(() => Game.Wait(2f));
 			Assert.Contains("♪ landing", heard);
 			Assert.True(Rider.isGrounded);
 			Assert.Equal(0f, Signed(vehicle.localEulerAngles.x), 1); // the flip came round
@@ -148,7 +137,7 @@ namespace Tests
 			Play(2);
 			Transform energy = Game.Find<EnergyLevel>("Timer").scalePointTimer;
 			Assert.True(energy.localScale.x < 1f);
-			Assert.Contains("♪ GreenRingPickup", Heard(() => PickUp(1)));
+			Assert.Contains("♪ GreenRingPickup", Game.Heard(() => PickUp(1)));
 			Host.Step();
 			Assert.Equal(1f, energy.localScale.x, 2); // refilled
 			Assert.Equal("$2", Game.Text("BonusText(Clone)")); // 1 × level 2 × x1

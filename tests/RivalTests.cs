@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -29,15 +28,6 @@ namespace Tests
 
 		// A dash halves the energy, so a ring follows each one; the roll-on flags clear within a second.
 		static void Dash(int opponent) { Touch(Part("Opponent" + opponent, "OppBody")); Ring(); Game.Wait(1f); }
-
-		static string Heard(Action act)
-		{
-			TextWriter was = Console.Out;
-			var heard = new StringWriter();
-			Console.SetOut(heard);
-			try { act(); } finally { Console.SetOut(was); }
-			return heard.ToString();
-		}
 
 		static string OppName(int n) { return Host.Find("Opponent" + n, true).GetComponent<OpponentMovement>().oppAssignedName; }
 		static Image Row(int n) { return Game.Find<Image>("RankRow" + n); }
@@ -77,7 +67,7 @@ namespace Tests
 
 			// The dash: the player (x 0) is right of it, so it rolls off to the left.
 			float x = rival.position.x;
-			string heard = Heard(() => Touch(Part("Opponent1", "OppBody")));
+			string heard = Game.Heard(() => Touch(Part("Opponent1", "OppBody")));
 			Assert.Matches("♪ HitOpp[12]", heard);
 			Assert.Equal(1, GameStatistics.Hit_Opponents_X_Times);
 			Assert.NotNull(Game.Find<Transform>("CameraRig").GetComponent<iTween>());
@@ -95,7 +85,7 @@ namespace Tests
 
 			// Riding past the next rival without a dash: it turns, charges the player, and the run ends.
 			var miss = Host.Find("Opponent2", true).GetComponent<MissedOppDashEffect>();
-			heard = Heard(() => { for (int i = 0; i < 40 && !miss.missedFlag; i++) Game.Wait(0.25f); });
+			heard = Game.Heard(() => { for (int i = 0; i < 40 && !miss.missedFlag; i++) Game.Wait(0.25f); });
 			Assert.True(miss.missedFlag);
 			Assert.Matches("♪ MissOpp[1-4]", heard);
 			Assert.True(Game.Active("CameraParent"));
@@ -152,7 +142,7 @@ namespace Tests
 
 			// The fallen boss is out of the race: coasting on past it after the win starts no miss scene.
 			Transform player = Device.Player().transform;
-			string heard = Heard(() => { for (int i = 0; i < 60 && player.position.z < boss.position.z + 5f; i++) Game.Wait(0.25f); });
+			string heard = Game.Heard(() => { for (int i = 0; i < 60 && player.position.z < boss.position.z + 5f; i++) Game.Wait(0.25f); });
 			Assert.True(player.position.z > boss.position.z + 5f);
 			Assert.DoesNotContain("MissOpp", heard);
 			Assert.False(boss.GetComponent<MissedBossDashEffect>().missedFlag);
@@ -223,7 +213,7 @@ namespace Tests
 			Play(6);
 			for (int n = 1; n <= 4; n++) Dash(n);
 			var miss = Host.Find("Boss", true).GetComponent<MissedBossDashEffect>();
-			string heard = Heard(() =>
+			string heard = Game.Heard(() =>
 			{
 				for (int i = 0; i < 40 && !miss.missedFlag; i++) { Game.Wait(0.5f); if (i % 4 == 3) Ring(); }
 			});

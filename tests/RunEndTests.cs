@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Example;
@@ -45,16 +44,6 @@ namespace Tests
 
 		static bool MusicOn { get { return SoundManager.instance.GetComponents<AudioSource>().Any(a => a.isPlaying && a.clip != null && a.clip.name == "BgMusic"); } }
 
-		// What the game prints (analytics, ads, reports, vibration) while act runs.
-		static string Heard(Action act)
-		{
-			TextWriter was = Console.Out;
-			var heard = new StringWriter();
-			Console.SetOut(heard);
-			try { act(); } finally { Console.SetOut(was); }
-			return heard.ToString();
-		}
-
 		[Fact]
 		public void DistanceFillsTheBarAndPassingTheLevelDistanceCompletesTheLevel()
 		{
@@ -66,13 +55,13 @@ namespace Tests
 			PickUp(1);
 			PickUp(2); // 1 + 1 × 2 (the multiplier rose) = 3
 
-			string heard = Heard(Finish);
+			string heard = Game.Heard(Finish);
 			Assert.Equal(3, Pref("bestScore"));
 			Assert.Equal(3, Pref("runningScore"));
 			Assert.Equal(1, Count(heard, "Leaderboard: leaderboard_best_score 3"));
 			Assert.False(Game.Active("LevelCompleteScreen"));
 
-			heard += Heard(() => Game.Wait(1.1f));
+			heard += Game.Heard(() => Game.Wait(1.1f));
 			Assert.True(Game.Active("LevelCompleteScreen"));
 			Assert.False(Game.Active("GameplayUI"));
 			Assert.Equal("$3", Game.Text("LcEarnedMoney"));
@@ -89,7 +78,7 @@ namespace Tests
 		{
 			Play(2, () => { PlayerPrefs.SetInt("bestScore", 100); PlayerPrefs.SetInt("MilesCount", 80); });
 			PickUp(1); // 1 × level 2 = 2
-			string heard = Heard(() => { Finish(); Game.Wait(1.1f); });
+			string heard = Game.Heard(() => { Finish(); Game.Wait(1.1f); });
 			Assert.Equal(100, Pref("bestScore"));
 			Assert.DoesNotContain("Leaderboard", heard);
 			Assert.Equal("$2", Game.Text("LcEarnedMoney"));
@@ -111,7 +100,7 @@ namespace Tests
 			Assert.Equal(1, Pref("currentLevel"));
 			Assert.Equal(0, Pref("loopCount"));
 
-			string heard = Heard(() => { Game.Tap("NextLevelButton"); Host.Step(2); });
+			string heard = Game.Heard(() => { Game.Tap("NextLevelButton"); Host.Step(2); });
 			Assert.Equal("Level1", Game.Scene);
 			Assert.Equal(1, Pref("loopCount"));
 			Assert.Contains("Analytics: progression Start Start_Level_7", heard);
@@ -127,7 +116,7 @@ namespace Tests
 			Play();
 			PickUp(1);
 			Finish();
-			string heard = Heard(() => Game.Wait(12f)); // the energy bar runs out on the level-complete screen
+			string heard = Game.Heard(() => Game.Wait(12f)); // the energy bar runs out on the level-complete screen
 			Assert.False(Game.Active("GameOverScreen"));
 			Assert.DoesNotContain("Fail", heard);
 			Assert.Equal(0, GameStatistics.Die_X_Times);
@@ -142,7 +131,7 @@ namespace Tests
 			PickUp(2);
 			Finish();
 			Game.Wait(1.1f);
-			string heard = Heard(() =>
+			string heard = Game.Heard(() =>
 			{
 				Assert.True(Device.Tap("CollectAndContinueButton"));
 				Assert.True(Device.Tap("CollectAndContinueButton")); // a second tap in the same frame
@@ -188,7 +177,7 @@ namespace Tests
 			PickUp(1);
 			Crash();
 			Game.Wait(4.1f);
-			string heard = Heard(() => { Game.Tap("CollectAndHomeButton"); Host.Step(2); });
+			string heard = Game.Heard(() => { Game.Tap("CollectAndHomeButton"); Host.Step(2); });
 			Assert.Equal(11, Pref("money"));
 			Assert.Contains("Ad: interstitial shown", heard);
 			Assert.Equal("Level1", Game.Scene);
@@ -272,7 +261,7 @@ namespace Tests
 		{
 			Play(prefs: () => PlayerPrefs.SetInt("runningScore", 40));
 			PickUp(1);
-			string heard = Heard(Crash);
+			string heard = Game.Heard(Crash);
 			Assert.False(Rider.character.activeSelf);
 			Assert.True(Rider.dummy.activeSelf);
 			Assert.Contains("[vibrate]", heard);
@@ -283,7 +272,7 @@ namespace Tests
 
 			Game.Wait(3.9f); // 1.95 s of game time at half speed
 			Assert.False(Game.Active("GameOverScreen"));
-			heard += Heard(() => { Game.Wait(0.2f); Crash(); Game.Wait(1f); });
+			heard += Game.Heard(() => { Game.Wait(0.2f); Crash(); Game.Wait(1f); });
 			Assert.True(Game.Active("GameOverScreen"));
 			Assert.False(Game.Active("GameplayUI"));
 			Assert.True(Game.Active("DoubleAndRestartButton"));
@@ -299,17 +288,17 @@ namespace Tests
 		public void FallsEndTheRunOnceWithoutACrash()
 		{
 			Play();
-			string heard = Heard(() => { Device.Touch("fallingDown", "Stay"); Host.Step(); Game.Wait(2f); });
+			string heard = Game.Heard(() => { Device.Touch("fallingDown", "Stay"); Host.Step(); Game.Wait(2f); });
 			Assert.True(Rider.transform.position.y < -150f);
 			Assert.False(Rider.gameObject.activeSelf);
 			Assert.Equal(1, Count(heard, "Failed_Level1"));
 			Assert.DoesNotContain("[vibrate]", heard);
-			heard += Heard(() => Game.Wait(2f));
+			heard += Game.Heard(() => Game.Wait(2f));
 			Assert.True(Game.Active("GameOverScreen"));
 			Assert.Equal(1, GameStatistics.Die_X_Times);
 
 			Play();
-			heard = Heard(() =>
+			heard = Game.Heard(() =>
 			{
 				Device.Touch("fellDown");
 				Device.Touch("fellDown");
