@@ -84,7 +84,7 @@ public class BossFight : MonoBehaviour
         // playerHitFlag blocks repeat hits from one contact until OffVehicle clears it 1.7s later,
         // so one ram costs one life.
         if (hit.gameObject.tag == "Player" && !playerHitFlag
-            && gameObject.tag == "Boss" && count_Die > 0 && !MissedBossDashEffect.instance.missedFlag)
+            && gameObject.tag == "Boss" && count_Die > 0 && !MissedBossDashEffect.instance.missedFlag && !GameManager.instance.gameOverFlag)
         {
             playerHitFlag = true;
             count_Die--;

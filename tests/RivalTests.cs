@@ -225,6 +225,21 @@ namespace Tests
 			Assert.True(Game.Active("GameOverScreen"));
 			Assert.False(Game.Active("LevelCompleteScreen"));
 			Game.NoExceptions();
+
+			// A run ended by the energy (two dashes, no ring) takes no ram at the boss either.
+			Play(6);
+			Touch(Part("Opponent1", "OppBody"));
+			Game.Wait(1f);
+			Touch(Part("Opponent2", "OppBody"));
+			for (int i = 0; i < 20 && !GameManager.instance.gameOverFlag; i++) Game.Wait(0.5f);
+			Assert.True(GameManager.instance.gameOverFlag);
+			int score = ScoreManager.getScore;
+			for (int ram = 1; ram <= 3; ram++) { Touch(Part("Boss", "BossBody")); Game.Wait(1.8f); }
+			Assert.Equal(score, ScoreManager.getScore);
+			Assert.False(Game.Active("LevelCompleteScreen"));
+			Assert.Equal(6, PlayerPrefs.GetInt("currentLevel"));
+			Assert.Equal(0, PlayerPrefs.GetInt("AchievementCount"));
+			Game.NoExceptions();
 		}
 	}
 }
