@@ -281,6 +281,17 @@ namespace Tests
 			heard = Game.Heard(() => Game.Tap("PlayButton"));
 			Assert.Contains("\u266a BgMusic (loop)" + Environment.NewLine, heard);
 			Assert.Equal(new[] { 1f, 1f, 1f }, new[] { SoundManager.BgAudioVolume, SoundManager.MusicVolume, SoundManager.SoundVolume });
+
+			// While an effect still sounds (a clip lasts 1 s), the next one takes the background source.
+			SoundManager.StopBgAudio("BgMusic");
+			Game.Wait(1f);
+			heard = Game.Heard(() => { Device.Touch("collectable"); Host.Step(); Device.Touch("boost"); Host.Step(); });
+			Assert.Contains("\u266a Jump", heard);
+			Assert.True(sources[0].isPlaying && sources[2].isPlaying);
+			Game.Wait(1.1f);
+			Assert.False(sources[0].isPlaying || sources[2].isPlaying);
+			Device.Touch("boost");
+			Assert.True(sources[2].isPlaying && !sources[0].isPlaying);
 			Game.NoExceptions();
 		}
 

@@ -12,14 +12,14 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		float stopsAt = -1f;
+		float stopsAt = -1f, oneShotStopsAt = -1f;
 		bool playing;
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
 		public bool mute;
 
-		public bool isPlaying { get { return playing && (loop || clip == null || Time.unscaledTime < stopsAt); } }
+		public bool isPlaying { get { return (playing && (loop || clip == null || Time.unscaledTime < stopsAt)) || Time.unscaledTime < oneShotStopsAt; } }
 
 		public void Play()
 		{
@@ -28,11 +28,13 @@ namespace UnityEngine
 			stopsAt = Time.unscaledTime + clip.length;
 			Console.WriteLine("\u266a " + clip.name + (loop ? " (loop)" : "") + (volume <= 0f || mute ? " (muted)" : ""));
 		}
-		public void Stop() { playing = false; }
+		public void Stop() { playing = false; oneShotStopsAt = -1f; }
 		public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }
 		public void PlayOneShot(AudioClip oneShot, float volumeScale)
 		{
-			if (oneShot != null) Console.WriteLine("\u266a " + oneShot.name + (volume * volumeScale <= 0f || mute ? " (muted)" : ""));
+			if (oneShot == null) return;
+			oneShotStopsAt = Math.Max(oneShotStopsAt, Time.unscaledTime + oneShot.length);
+			Console.WriteLine("\u266a " + oneShot.name + (volume * volumeScale <= 0f || mute ? " (muted)" : ""));
 		}
 	}
 
