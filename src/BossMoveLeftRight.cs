@@ -171,12 +171,13 @@ public class BossMoveLeftRight : MonoBehaviour
     IEnumerator ResetOppRotation()
     {
         float startTime = Time.time;
+        Quaternion swerveRot = bossChild.localRotation;
 
         while (Time.time < startTime + EndTimeXPos / 4f)
         {
-            // Unwinds the tilt over a quarter of EndTimeXPos, then snaps to zero so no leftover
-            // angle remains.
-            bossChild.localRotation = Quaternion.Lerp(Quaternion.Euler(0f, 0f, oppMoveToRot), Quaternion.Euler(0,0,0), (Time.time - startTime) / (EndTimeXPos / 4f));
+            // Unwinds the tilt the swerve left (either side) over a quarter of EndTimeXPos, then
+            // snaps to zero so no leftover angle remains.
+            bossChild.localRotation = Quaternion.Lerp(swerveRot, Quaternion.Euler(0,0,0), (Time.time - startTime) / (EndTimeXPos / 4f));
             yield return null;
         }
         bossChild.localRotation = Quaternion.Euler(0, 0, 0);

@@ -62,8 +62,11 @@ public class CarBodyMovement : MonoBehaviour {
 			}
 	}
 	else{
-			// Stops the tweens on this object only, not on the tyres or the wheel.
+			// Stops the tweens on this object, the tyres and the wheel.
 			iTween.Stop(this.gameObject);
+			iTween.Stop(FLTyre);
+			iTween.Stop(FRTyre);
+			iTween.Stop(steeringWheel.gameObject);
 		}
 	}
 

@@ -33,9 +33,8 @@ public class CharacterCollision : MonoBehaviour {
 		if(other.gameObject.tag == "dead" || other.gameObject.tag == "ground")
         {
             isCharacterHit = true;
+			LattuCollision.isLattuHit = true;
         } 
-		// Outside the tag check, so staying in any trigger sets the hit flag.
-		LattuCollision.isLattuHit = true;
 	}
 
 }

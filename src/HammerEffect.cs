@@ -54,10 +54,10 @@ public class HammerEffect : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        // Each Space press starts another left loop on top of any running ones, and they fight
-        // over the same rotation.
+        // Each Space press restarts the swing as a left loop, in place of the running one.
         if (Input.GetKeyDown(KeyCode.Space))
         {
+            StopAllCoroutines();
             StartCoroutine(HammerDownLeft());
         }
     }

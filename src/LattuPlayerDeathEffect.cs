@@ -94,14 +94,15 @@ public class LattuPlayerDeathEffect : MonoBehaviour {
         {
             LeftRotateAngle = -25;
             RightRotateAngle = 25;
-            // StopAllCoroutines also stops this coroutine at its next yield, so the death
-            // coroutine started here is the one that keeps running; the rotation is set both
-            // before and after it starts.
+            // The death coroutine started here is the one that keeps running; this one ends here
+            // so its flicker does not undo the death pose. The rotation is set both before and
+            // after it starts.
             gameObject.transform.rotation = Quaternion.Euler(-30, 70, 0);
             StopAllCoroutines();
             speedAchieved = true;
             StartCoroutine(PlayerDeathEffectCoroutine());
             gameObject.transform.rotation = Quaternion.Euler(-30, 70, 0);
+            yield break;
         }
         float startTime = Time.time;
 

@@ -155,6 +155,8 @@ public class MoveCubeTrigger : MonoBehaviour {
 
 		if (other.tag == "Player" && this.gameObject.tag == "MovingCylinders" && cylinderMotion == true)
 		{
+			// A new entry restarts the left/right chain in place of the running one.
+			StopAllCoroutines ();
 			StartCoroutine (MovingLeftCylinderCoroutine ());
 		}
 
@@ -245,8 +247,7 @@ public class MoveCubeTrigger : MonoBehaviour {
 
 
 
-		// Left and right coroutines start each other forever, with nothing here that stops the
-		// oscillation.
+		// Left and right coroutines start each other forever; only a new entry restarts them.
 		StartCoroutine (MovingRightCylinderCoroutine ());
 		
 	}

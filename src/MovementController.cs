@@ -593,12 +593,12 @@ public class MovementController : MonoBehaviour
 	{
 		if (other.gameObject.tag == "prop")
 		{
-			// The loop stops at the first child that already has a Rigidbody. Children after it
-			// stay static.
+			// The loop stops at the first child that already has a Rigidbody or is a trigger.
+			// Children after it stay static.
 			objectCount = other.transform.childCount;
 			for (int i = 0;i < other.transform.childCount; i++)
 			{
-				if (other.transform.GetChild(i).GetComponent<Rigidbody>() != null || other.gameObject.tag == "propTrigger" || other.gameObject.tag == "dropTrigger")
+				if (other.transform.GetChild(i).GetComponent<Rigidbody>() != null || other.transform.GetChild(i).tag == "propTrigger" || other.transform.GetChild(i).tag == "dropTrigger")
 				{
 					break;
 				}
@@ -607,7 +607,7 @@ public class MovementController : MonoBehaviour
 				// A light mass so props scatter easily. prop2 uses 2.
 				r.mass = 0.2f;
 				r.collisionDetectionMode = CollisionDetectionMode.Continuous;
-				removeObject(null, r);
+				StartCoroutine(removeObject(null, r));
 			}
 			// The parent and all its children go 1.5 s later.
 			Destroy(other.gameObject, 1.5f);
@@ -619,7 +619,7 @@ public class MovementController : MonoBehaviour
 			objectCount = other.transform.childCount;
 			for (int i = 0;i < other.transform.childCount; i++)
 			{
-				if (other.transform.GetChild(i).GetComponent<Rigidbody>() != null || other.gameObject.tag == "propTrigger")
+				if (other.transform.GetChild(i).GetComponent<Rigidbody>() != null || other.transform.GetChild(i).tag == "propTrigger")
 				{
 					break;
 				}
@@ -627,7 +627,7 @@ public class MovementController : MonoBehaviour
 				Rigidbody r = other.transform.GetChild(i).GetComponent<Rigidbody>();
 				r.collisionDetectionMode = CollisionDetectionMode.Continuous;
 				r.mass = 2f;
-				removeObject(null, r);
+				StartCoroutine(removeObject(null, r));
 			}
 			Destroy(other.gameObject, 1.5f);
 
@@ -716,15 +716,7 @@ public class MovementController : MonoBehaviour
 
 		if (other.gameObject.tag == "boost")
 		{
-			float t = 0f;
-			float tt = 1.5f;
-			while (t < tt)
-			{
-				t += Time.deltaTime;
-
-				playerRig.velocity = new Vector3(playerRig.velocity.x,playerRig.velocity.y, topSpeed);
-			}
-			playerRig.velocity = new Vector3(playerRig.velocity.x,playerRig.velocity.y, topSpeed/2.5f);
+			StartCoroutine(BoostTrigger());
 		}
 
 		if (other.gameObject.tag == "CamTransition" && !triggerFlag)
@@ -755,6 +747,21 @@ public class MovementController : MonoBehaviour
 
 	}
 
+	// Holds top speed for 1.5 s, a frame at a time, then drops to topSpeed / 2.5.
+	IEnumerator BoostTrigger()
+	{
+		float t = 0f;
+		float tt = 1.5f;
+		while (t < tt)
+		{
+			t += Time.deltaTime;
+
+			playerRig.velocity = new Vector3(playerRig.velocity.x,playerRig.velocity.y, topSpeed);
+			yield return null;
+		}
+		playerRig.velocity = new Vector3(playerRig.velocity.x,playerRig.velocity.y, topSpeed/2.5f);
+	}
+
 	IEnumerator ResetBrickMaterial(Material tempMat)
 	{
 		yield return new WaitForSeconds(1.3f);
@@ -782,7 +789,7 @@ public class MovementController : MonoBehaviour
 		float endTime = 2f;
 		float rotEndTime = 0.8f;
 		Vector3 toPos = new Vector3(cam.transform.position.x, 30 ,cam.transform.position.z + 150);
-		Quaternion toRotationPos = Quaternion.Euler(45f, cam.transform.rotation.y, cam.transform.rotation.z);
+		Quaternion toRotationPos = Quaternion.Euler(45f, cam.transform.eulerAngles.y, cam.transform.eulerAngles.z);
 		// Both limits apply, so the loop ends at 0.8 s and the final position and rotation are
 		// then snapped.
 		while(Time.time < startTime + endTime && Time.time < startTime + rotEndTime)
@@ -799,7 +806,7 @@ public class MovementController : MonoBehaviour
 
 		BossFight.damageBarFlag = true;
 		cam.GetComponent<CustomSmoothFollow>().enabled = true;
-		cam.transform.rotation = Quaternion.Euler(15f, cam.transform.rotation.y, cam.transform.rotation.z);
+		cam.transform.rotation = Quaternion.Euler(15f, cam.transform.eulerAngles.y, cam.transform.eulerAngles.z);
 		triggerFlag = false;
 
 	}

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Once the Player has hit an Opponent, an impulse of (5,0,5) is added every frame from then on,
-/// with no end.
+/// When the Player hits an Opponent, an impulse of (5,0,5) is added once, on the next frame.
 /// </summary>
 public class OpponentCollision : MonoBehaviour {
     bool oppCollidedFlag;
@@ -19,6 +18,7 @@ public class OpponentCollision : MonoBehaviour {
         {
             // Needs a Rigidbody on this object; one is not added here.
             transform.gameObject.GetComponent<Rigidbody>().AddForce(5, 0, 5, ForceMode.Impulse);
+            oppCollidedFlag = false;
         }
 	}
     void OnCollisionEnter(Collision collision)

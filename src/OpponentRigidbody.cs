@@ -29,10 +29,9 @@ public class OpponentRigidbody : MonoBehaviour
                     hit.gameObject.AddComponent<Rigidbody>();
                 }
                 Rigidbody rb = hit.gameObject.GetComponent<Rigidbody>();
-                // This value is overwritten by the next line, so in the end only rotation stays
-                // frozen.
+                // Both the height and the rotation stay frozen.
                 rb.constraints = RigidbodyConstraints.FreezePositionY;
-                rb.constraints = RigidbodyConstraints.FreezeRotation;
+                rb.constraints |= RigidbodyConstraints.FreezeRotation;
             }
         }
         if (hit.gameObject.tag == "Opponent" && gameObject.tag == "RemoveRigidbody")

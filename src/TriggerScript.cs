@@ -74,6 +74,7 @@ public class TriggerScript : MonoBehaviour {
 	// Show the opponent's worried expression when the player enters
 	void OnTriggerEnter(Collider hit) {
 		if (hit.gameObject.tag == "Player" && hitFlag == false) {
+			hitFlag = true;
 			if(TimeScaleTriggerScript.timeScaleSpeed != 1.0f && LevelManager.instance.playingLevelNum == 1) {
 				print("hitFlag " + hitFlag);
 			}

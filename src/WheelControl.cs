@@ -11,9 +11,8 @@ public class WheelControl : MonoBehaviour {
 		if(MovementController.instance.playerRig != null)
 		tyreSpeed = MovementController.instance.playerRig.velocity.z;
 	
-		// The angle grows with the current x rotation, so the spin speeds up and does not depend
-		// on tyreSpeed.
-		transform.RotateAroundLocal(Vector3.right, transform.localEulerAngles.x + 1);
+		// Turns by the distance covered this frame, in radians for a wheel of radius 1.
+		transform.RotateAroundLocal(Vector3.right, tyreSpeed * Time.deltaTime);
 
 	}
 

@@ -109,6 +109,11 @@ namespace Tests
 			Assert.NotEqual(spin, top.localRotation);
 			Game.Wait(0.2f);
 			Assert.True(Body.velocity.z > speed);
+			Transform wheel = Part("Wheel");
+			Quaternion turn = wheel.localRotation;
+			Host.Step();
+			float roll = Body.velocity.z * Time.deltaTime * Mathf.Rad2Deg; // the road covered, for a wheel of radius 1
+			Assert.InRange(Quaternion.Angle(turn, wheel.localRotation), roll * 0.5f, roll * 1.5f);
 			Assert.Equal(target.position.z - 25f, rig.position.z, 2);
 			Assert.True(Camera.main.fieldOfView > 75f); // widened from 60 toward 80
 
@@ -151,6 +156,9 @@ namespace Tests
 			Assert.Equal(1, GameStatistics.Reach_X7_Speed_X_Times);
 			PickUp(13);
 			PickUp(13); // the same ring again
+			Device.Touch(Rider.character, Host.Find("Collectable13", true).transform.GetChild(0).gameObject, "Stay");
+			Host.Step();
+			Assert.True(Rider.character.activeSelf); // staying in a ring is no crash
 			Assert.Equal(7, ScoreManager.instance.multiplier);
 			Assert.Equal(2 * (1 + 2 + 2 + 3 + 3 + 4 + 4 + 5 + 5 + 6 + 6 + 7 + 7), ScoreManager.getScore);
 			Game.Wait(4.8f);

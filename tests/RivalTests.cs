@@ -64,6 +64,8 @@ namespace Tests
 			Assert.Equal(0.45f, Time.timeScale, 3);
 			Game.Wait(0.5f);
 			Assert.True(rival.position.z > before.z && rival.position.x < before.x);
+			Touch(Part("Opponent1", "OppWorryZone")); // level 1: time nearly stops until the dash
+			Assert.Equal(0.05f, Time.timeScale, 3);
 
 			// The dash: the player (x 0) is right of it, so it rolls off to the left.
 			float x = rival.position.x;

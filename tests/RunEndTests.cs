@@ -333,6 +333,16 @@ namespace Tests
 			Device.Touch(Device.Player(), Host.Find("DroppingCubeTrigger", false));
 			Game.Wait(1.1f);
 			Assert.Equal(Track.Surface + 2f, cube.position.y, 2);
+
+			// Space restarts the hammer's swing: 2.1 s later it holds its 88° alone, with no older loop swinging back.
+			Transform handle = Host.Find("HammerHandle", true).transform;
+			Assert.True(Device.Touch("HammerCannons"));
+			Game.Wait(0.5f);
+			Host.SetKey(KeyCode.Space, true);
+			Host.Step();
+			Host.SetKey(KeyCode.Space, false);
+			Game.Wait(2.1f);
+			Assert.Equal(88f, handle.eulerAngles.z, 1);
 			Game.NoExceptions();
 		}
 	}

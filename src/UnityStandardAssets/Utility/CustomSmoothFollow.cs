@@ -186,7 +186,6 @@ namespace UnityStandardAssets.Utility
 
 			if (!useUnscaledTime) {
 				currentXPosition = Mathf.Lerp(currentXPosition, wantedXPosition, xDamping * Time.deltaTime);
-				currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.unscaledDeltaTime);
 			} else {
 				currentXPosition= Mathf.Lerp(currentXPosition, wantedXPosition, xDamping * Time.unscaledDeltaTime);
 
