@@ -81,10 +81,9 @@ public class CheckPositionManager : MonoBehaviour
 			}
 		}
 	
-		// The player starts behind every rival, e.g. 4 rivals puts the player at 5th; the suffix
-		// is always "th" here, so 1 or 2 rivals would read "2th."/"3th.".
+		// The player starts behind every rival, e.g. 4 rivals puts the player at 5th.
 		playerPosNo = opponents.Length + 1;
-		PlayerFacialExpressions.instance.playerPosText.GetComponent<TextMesh> ().text = playerPosNo + "th.";
+		PlayerFacialExpressions.instance.playerPosText.GetComponent<TextMesh> ().text = playerPosNo + GetSerialNumberString (playerPosNo) + ".";
 		playerRank = playerPosNo;
 		playerName = PlayerPrefs.GetString ("PlayerName");
 		if (playerName.Length > 8) {

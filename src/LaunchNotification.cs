@@ -166,22 +166,22 @@ public class LaunchNotification : MonoBehaviour
     }
 
      /// <summary>
-     /// Builds an ordinal label such as "2nd" or "11th"; days 11 to 13 also get st, nd or rd by
-     /// this rule, and 0 or less gets no suffix.
+     /// Builds an ordinal label such as "2nd" or "11th"; 21st, 22nd and 23rd follow the last digit,
+     /// days 11 to 13 get th, and 0 or less gets no suffix.
      /// </summary>
      void OnconsecutiveDayEvent (int days) {
         
         string dis;
         string s = string.Empty;
-        if (days == 1)
+        if (days % 10 == 1 && days % 100 != 11)
         {
             s = "st";
         }
-        else if (days == 2)
+        else if (days % 10 == 2 && days % 100 != 12)
         {
             s = "nd";
         }
-        else if (days == 3)
+        else if (days % 10 == 3 && days % 100 != 13)
         {
             s = "rd";
         }
@@ -275,6 +275,10 @@ public class LaunchNotification : MonoBehaviour
             }
             else 
             {
+                if ((notificationCamera != null) && (notificationCamera.gameObject.layer != LayerMask.NameToLayer("FirstScene")))
+                {
+                    notificationCamera.gameObject.SetActive(false);
+                }
                 unlockPlayerIndex.Clear();
                 displayCount = 0;
                 NotificationHandler.stopCheckingNotification = false;
@@ -463,6 +467,7 @@ public class LaunchNotification : MonoBehaviour
 
     void SetLayerRecursively(GameObject obj)
     {
+        obj.layer = LayerMask.NameToLayer("Notification");
 
         foreach (Transform child in obj.transform)
         {

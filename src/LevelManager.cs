@@ -83,8 +83,8 @@ public class LevelManager : MonoBehaviour
         levelCompleteFlag = true;
         CurrentLevel++;
 
-        // After the last level the save wraps to 1, but CurrentLevel stays past the end so
-        // advanceToNextLevel can see the wrap.
+        // After the last level the save wraps to 1 and the loop count rises, but CurrentLevel
+        // stays past the end so advanceToNextLevel can see the wrap.
         if (CurrentLevel <= noOfLevels)
         {
             PlayerPrefs.SetInt("currentLevel", CurrentLevel);
@@ -92,6 +92,7 @@ public class LevelManager : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("currentLevel", 1);
+            PlayerPrefs.SetInt("loopCount", loopCount + 1);
         }
 
 
@@ -105,8 +106,8 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
-            // Each wrap increments loopCount so later level numbers keep rising.
-            int loop = PlayerPrefs.GetInt("loopCount", 0) + 1;
+            // levelComplete already raised loopCount for this wrap.
+            int loop = PlayerPrefs.GetInt("loopCount", 0);
             PlayerPrefs.SetInt("loopCount", loop);
             CurrentLevel = 1;
             PlayerPrefs.SetInt("Newlevel", CurrentLevel);

@@ -183,10 +183,10 @@ public class NotificationHandler : MonoBehaviour
 
     void OnDestroy()
     {
+        // Every handler subscribed in Start, so every one leaves the event.
+        LaunchNotification.OnCompleteNotification -= OnCompleteNotificationEvent;
         if (instance == this)
         {
-            LaunchNotification.OnCompleteNotification -= OnCompleteNotificationEvent;
-            
             SceneManager.sceneLoaded -= OnSceneLoaded;
         }
     }

@@ -95,7 +95,8 @@ public class PlayerPresfManager {
 	}
 	public static int Prefs_GetPlayerStats(int i)
 	{
-		playersStatsValue[i] = PlayerPrefs.GetInt(key_PlayerStats + i);
+		// A status never saved keeps the cached default from Init.
+		playersStatsValue[i] = PlayerPrefs.GetInt(key_PlayerStats + i, playersStatsValue[i]);
 		return  playersStatsValue[i];
 	}
 }

@@ -73,12 +73,12 @@ public class RankPalletsManager : MonoBehaviour {
 
 			nameLabels[0].text = getNameAt(0);
 			nameLabels[1].text = getNameAt(1);
-			nameLabels[2].text = getNameAt(2);
+			nameLabels[2].text = getNameAt(CheckPositionManager.oppLength - 2);
 			expressionLabels[0].GetComponent<Image> ().sprite = getSpriteAt (0);
 			expressionLabels[1].GetComponent<Image> ().sprite = getSpriteAt (1);
-			expressionLabels[2].GetComponent<Image> ().sprite = getSpriteAt (2);
-			// After rows 0 to 2 were just assigned directly, row 2 animates to entry oppLength -
-			// 2, so the same row can be rewritten twice in one pass.
+			expressionLabels[2].GetComponent<Image> ().sprite = getSpriteAt (CheckPositionManager.oppLength - 2);
+			// Rows 0 to 2 were just assigned directly, row 2 with the entry at oppLength - 2 that it
+			// shows, so the check below finds it already set.
 			if (nameLabels[2].text != getNameAt((CheckPositionManager.oppLength-2))){
 				StartCoroutine (setNameLabel(2, getNameAt(CheckPositionManager.oppLength - 2), getSpriteAt (CheckPositionManager.oppLength - 2)));
 			}
@@ -91,7 +91,8 @@ public class RankPalletsManager : MonoBehaviour {
 					StartCoroutine (CreateGreyImage(4));
 				}
 			} 
-			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank == CheckPositionManager.oppLength) {
+			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank == CheckPositionManager.oppLength && !crossFlag) {
+				crossFlag = true;
 				StartCoroutine (CreateGreyImage(3));
 			}
 			// redLineFlag makes sure the final cross-out is drawn only once.
@@ -121,9 +122,10 @@ public class RankPalletsManager : MonoBehaviour {
 				StartCoroutine (setNameLabel(3, getNameAt(CheckPositionManager.playerRank - 1), getSpriteAt(CheckPositionManager.playerRank - 1)));
 				StartCoroutine (CreateGreyImage(4));
 			}
-			// These checks are not latched, so while the game is over, every 0.2 s tick starts
-			// another CreateGreyImage and stacks one more cross line.
-			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank >= 4 && !MissedOppDashEffect.instance.missedFlag) {
+			// crossFlag latches the game-over cross lines, so they are drawn once and not every
+			// 0.2 s tick.
+			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank >= 4 && !MissedOppDashEffect.instance.missedFlag && !crossFlag) {
+				crossFlag = true;
 				StartCoroutine (CreateGreyImage(3));
 			}
 
@@ -161,7 +163,8 @@ public class RankPalletsManager : MonoBehaviour {
 					StartCoroutine (CreateGreyImage(4));
 				}
 			}
-			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank == 2 && !MissedOppDashEffect.instance.missedFlag) {
+			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank == 2 && !MissedOppDashEffect.instance.missedFlag && !crossFlag) {
+				crossFlag = true;
 				StartCoroutine (CreateGreyImage(1));
 			}
 			if (nameLabels[3].text != getNameAt((3))){
@@ -183,7 +186,8 @@ public class RankPalletsManager : MonoBehaviour {
 					StartCoroutine (CreateGreyImage(4));
 				}
 			}
-			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank == 4 && !MissedOppDashEffect.instance.missedFlag) {
+			if (GameManager.instance.gameOverFlag && CheckPositionManager.playerRank == 4 && !MissedOppDashEffect.instance.missedFlag && !crossFlag) {
+				crossFlag = true;
 				StartCoroutine (CreateGreyImage(3));
 				StartCoroutine (CreateGreyImage(4));
 			}

@@ -108,8 +108,8 @@ public class SceneViewManager : MonoBehaviour {
 		// player doesn't jump sideways.
 		tempBikeStPt =  new Vector3 (tempPlayerPos.x, bikeStartPoint.transform.position.y, bikeStartPoint.transform.position.z);
 		bikeStartPoint.transform.position = tempBikeStPt;
-		// This writes the shared start point transform rather than swapping the reference.
-		MovementController.instance.startPoint.position = bikeStartPoint.transform.position;
+		// The start point becomes the gameplay one; the home dummy point stays where it is.
+		MovementController.instance.startPoint = bikeStartPoint;
 		tempPlayer.transform.position = tempBikeStPt;
 		MovementController.instance.GetComponent<SartingRoadsLooper>().enabled = false;
 

@@ -553,6 +553,7 @@ public class UIManager : MonoBehaviour
     public void restartButtonClicked()
     {
         GlobalValues.isPaused = false;
+        Time.timeScale = 1f;
         PlayerPrefs.SetInt("home", 0);
 
         SelectedPlayerInitializer.restartFlag = true;

@@ -11,8 +11,6 @@ public class UpperCaseSentence : MonoBehaviour
     {
         Sentence = "dorin tk";
         print(FirstLetterUpperCaseSentence(Sentence));
-        // finalString is cleared after the print, so this first call still starts from null, which
-        // concatenation treats as empty.
         finalString = string.Empty;
     }
 
@@ -24,13 +22,13 @@ public class UpperCaseSentence : MonoBehaviour
 
     public string FirstLetterUpperCaseSentence(string wholeWord)
     {
+        finalString = string.Empty;
         string[] splitLine = wholeWord.Split(' ');
         print("size of " + Sentence + " is " + splitLine.Length);
         for (int i = 0; i < splitLine.Length; i++)
         {
             updatedSentence = FirstLetterCapital(splitLine[i]);
-            // Every word, the last one included, gets a trailing space. finalString is a field and
-            // is never cleared here, so repeat calls add onto the earlier result.
+            // Every word, the last one included, gets a trailing space.
             finalString = finalString + updatedSentence + " ";
         }
         return finalString;
@@ -38,7 +36,7 @@ public class UpperCaseSentence : MonoBehaviour
 
     public string FirstLetterCapital(string name)
     {
-        // An empty word, from two spaces in a row, would throw at index 0.
+        // An empty word, from two spaces in a row, stays empty.
         char[] nametochar = name.ToCharArray();
         // Two-letter words starting with a lowercase vowel stay lowercase; every other non-empty
         // word is capitalised, e.g. "dorin tk" becomes "Dorin Tk ".
@@ -57,7 +55,7 @@ public class UpperCaseSentence : MonoBehaviour
         {
             nametochar[0] = char.ToUpper(nametochar[0]);
         }
-        else
+        else if (nametochar.Length > 2)
         {
             nametochar[0] = char.ToUpper(nametochar[0]);
         }

@@ -216,7 +216,9 @@ namespace Tests
 		public void PlayTurnsHomeIntoGameplayAndRestartGoesStraightIntoGameplay()
 		{
 			Game.Start();
+			Vector3 home = Host.Find("HomeStartPoint", true).transform.position;
 			string heard = Game.Heard(() => { Game.Tap("PlayButton"); Host.Step(); });
+			Assert.Equal(home, Host.Find("HomeStartPoint", true).transform.position); // kept for the way back home
 			Assert.False(Game.Active("HomeCanvas"));
 			Assert.True(Game.Active("GameplayCanvas"));
 			Assert.True(GlobalValues.gameStarted);

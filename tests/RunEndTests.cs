@@ -98,7 +98,7 @@ namespace Tests
 			Assert.Equal(100, Pref("MilesCount")); // the countdown starts again after a crown
 			Assert.Equal("achievement_1", Achievement.instance.reported.Single().Key);
 			Assert.Equal(1, Pref("currentLevel"));
-			Assert.Equal(0, Pref("loopCount"));
+			Assert.Equal(1, Pref("loopCount")); // saved with the win, so quitting here keeps counting
 
 			string heard = Game.Heard(() => { Game.Tap("NextLevelButton"); Host.Step(2); });
 			Assert.Equal("Level1", Game.Scene);

@@ -107,6 +107,7 @@ namespace Tests
 			Assert.True(Game.Active("UnlockAlert"));
 			Assert.Equal("Hopper", Game.Text("UnlockAlertName"));
 			Assert.Equal("You jumped 5 times", Game.Text("UnlockAlertText"));
+			Assert.Equal(LayerMask.NameToLayer("Notification"), Host.Find("UnlockAlertPanel", true).transform.Find("Hopper(Clone)").GetChild(0).gameObject.layer); // drawn by the notification camera
 			Assert.Equal(2, Status(2));
 			Game.Tap("CloseUnlockAlertButton");
 			Game.Wait(0.3f);
