@@ -13,26 +13,26 @@ public class DisplayPlayerNumber : MonoBehaviour
 
 	void Start ()
 	{
-		int playerStatus = 0;
-		int playerContinue = 0;
+		int alertShownCount = 0;
+		int newCharacterCount = 0;
 		if (PlayerList.instance != null) {
 			// Starts at 2 and runs through players.Count inclusive, so playersStatsValue needs at
 			// least players.Count + 1 entries.
 			for (int i = 2; i <= PlayerList.instance.players.Count; i++) {
-				if (PlayerPresfManager.playersStatsValue [i] >= 2) {
-					playerStatus++;
+				if (PlayerPresfManager.playersStatsValue [i] >= (int) PlayerStatsEnum.PlayerStats.displayedUnlockedAlert) {
+					alertShownCount++;
 				}
-				if (PlayerPresfManager.playersStatsValue [i] >= 0 && PlayerPresfManager.playersStatsValue [i] < 3) {
-					playerContinue++;
+				if (PlayerPresfManager.playersStatsValue [i] >= (int) PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection && PlayerPresfManager.playersStatsValue [i] < (int) PlayerStatsEnum.PlayerStats.playedWithNewCharcter) {
+					newCharacterCount++;
 				}
 			}
 			// The +1 counts the first character, which the loop skips.
-			if (playerStatus + 1 >= PlayerList.instance.players.Count) {
+			if (alertShownCount + 1 >= PlayerList.instance.players.Count) {
 				JCBridge.UnlockAllPlayer ();
 			}
-			text_displayNewCharacter.transform.parent.gameObject.SetActive (playerContinue > 0 ? true : false);
-			text_displayNewCharacter.text = playerContinue.ToString ();
-			if (playerContinue > 0) {
+			text_displayNewCharacter.transform.parent.gameObject.SetActive (newCharacterCount > 0 ? true : false);
+			text_displayNewCharacter.text = newCharacterCount.ToString ();
+			if (newCharacterCount > 0) {
 				ShakeEffectRight ();
 			}
 			else 

@@ -23,15 +23,15 @@ public class DisplaySelectedPlayer  : MonoBehaviour {
 		selectedPlayer = PlayerPresfManager.Prefs_Selected_Player_Num;
 		// Selected player numbers are 1-based, so index is number minus one; the saved default of
 		// 1 picks the first prefab.
-		GameObject _obj = Instantiate(playerList.players[selectedPlayer - 1].gameObject,
+		GameObject playerModel = Instantiate(playerList.players[selectedPlayer - 1].gameObject,
 		                              playerList.players[selectedPlayer - 1].transform.position,
-		                              playerList.players[selectedPlayer - 1].transform.rotation) as GameObject;
-		_obj.transform.parent = spawnPoint.parent;
-		_obj.transform.localPosition = spawnPoint.localPosition;
-		_obj.transform.localScale = spawnPoint.localScale;
+		                              playerList.players[selectedPlayer - 1].transform.rotation);
+		playerModel.transform.parent = spawnPoint.parent;
+		playerModel.transform.localPosition = spawnPoint.localPosition;
+		playerModel.transform.localScale = spawnPoint.localScale;
 		// The copy is moved onto the "Notification" layer so only cameras rendering that layer
 		// draw it.
-		SetLayerRecursively(_obj.gameObject);
+		SetLayerRecursively(playerModel.gameObject);
 	}
 
 	/// <summary>

@@ -172,24 +172,24 @@ public class LaunchNotification : MonoBehaviour
      void OnconsecutiveDayEvent (int days) {
         
         string dis;
-        string s = string.Empty;
+        string suffix = string.Empty;
         if (days % 10 == 1 && days % 100 != 11)
         {
-            s = "st";
+            suffix = "st";
         }
         else if (days % 10 == 2 && days % 100 != 12)
         {
-            s = "nd";
+            suffix = "nd";
         }
         else if (days % 10 == 3 && days % 100 != 13)
         {
-            s = "rd";
+            suffix = "rd";
         }
         else if (days >= 4)
         {
-            s = "th";
+            suffix = "th";
         }
-        dis = days + s+" Consecutive Day...";
+        dis = days + suffix+" Consecutive Day...";
         notificationDayText.gameObject.SetActive(true);
         notificationDayText.text = string.Empty + days;
 
@@ -255,7 +255,7 @@ public class LaunchNotification : MonoBehaviour
                 name_unlockAler_Text.text = plrData.playerName;
                 // Stat 2 marks the unlock as shown, so it is not queued again on the next scene
                 // load.
-                PlayerPresfManager.Prefs_SetPlayerStats(index, 2);
+                PlayerPresfManager.Prefs_SetPlayerStats(index, (int)PlayerStatsEnum.PlayerStats.displayedUnlockedAlert);
                 unlockAlert.gameObject.SetActive(true);
                 // Enters from below the screen, the opposite side from where DeactiveUnlockAlert
                 // sends it.
@@ -263,7 +263,7 @@ public class LaunchNotification : MonoBehaviour
                 iTween.MoveTo(unlockAlert.GetChild(0).gameObject, iTween.Hash("position", unlockAlertActualPos, "time", 0.2f, "easeType", iTween.EaseType.linear,
                 "islocal", true));
                 unlockAlertDisText.text = UnlockDiscription.GetUnlockDis(false, plrData._unlockType, plrData.valueToUnlock);
-                plrUnlockAlert = Instantiate(plrData.gameObject, plrData.transform.position, plrData.transform.rotation) as GameObject;
+                plrUnlockAlert = Instantiate(plrData.gameObject, plrData.transform.position, plrData.transform.rotation);
                 plrUnlockAlert.transform.SetParent(unlockSpawnPoint.parent.transform);
                 plrUnlockAlert.transform.localPosition = unlockSpawnPoint.localPosition;
                 plrUnlockAlert.transform.localScale = unlockSpawnPoint.localScale;
@@ -303,9 +303,9 @@ public class LaunchNotification : MonoBehaviour
     /// </summary>
     public void UsedPlayer()
     {
-        PlayerPresfManager.Prefs_SetPlayerStats(usedPlayer, 3);
+        PlayerPresfManager.Prefs_SetPlayerStats(usedPlayer, (int)PlayerStatsEnum.PlayerStats.playedWithNewCharcter);
         PlayerPresfManager.Prefs_Selected_Player_Num = usedPlayer;
-        PlayerPresfManager.playersStatsValue[usedPlayer] = 3;
+        PlayerPresfManager.playersStatsValue[usedPlayer] = (int)PlayerStatsEnum.PlayerStats.playedWithNewCharcter;
         PlayerSelectionData.targetNumber = usedPlayer;
         OnPlayerChanged();
         DisableUnlockAlert();
@@ -381,7 +381,7 @@ public class LaunchNotification : MonoBehaviour
         }
         // countMainScreenEntry counts loads; checkRewardAlert needs two or more before the reward
         // prompt.
-        int num = 0;
+        int consecutiveDays = 0;
         countMainScreenEntry++;
         unlockPlayerIndex.Clear();
 
@@ -389,20 +389,20 @@ public class LaunchNotification : MonoBehaviour
         {
             if (playerlist.players[i]._unlockType == PlayerData.UnlockType.Unlock_with_X_consecutive_days)
             {
-                if (PlayerPresfManager.playersStatsValue[i + 1] <= 0)
+                if (PlayerPresfManager.playersStatsValue[i + 1] <= (int)PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection)
                 {
-                    // The condition is always true here, so num is always the saved consecutive
-                    // day count.
-                    num = (PlayerPresfManager.playersStatsValue[i + 1] <= 0) ? PlayerPresfManager.Prefs_ConsecutiveDay : playerlist.players[i].valueToUnlock;
-                    if (num >= playerlist.players[i].valueToUnlock)
+                    // The condition is always true here, so consecutiveDays is always the saved
+                    // consecutive day count.
+                    consecutiveDays = (PlayerPresfManager.playersStatsValue[i + 1] <= (int)PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection) ? PlayerPresfManager.Prefs_ConsecutiveDay : playerlist.players[i].valueToUnlock;
+                    if (consecutiveDays >= playerlist.players[i].valueToUnlock)
                     {
-                        PlayerPresfManager.Prefs_SetPlayerStats(i + 1, 1);
+                        PlayerPresfManager.Prefs_SetPlayerStats(i + 1, (int)PlayerStatsEnum.PlayerStats.unlockedFromGamePlay);
                     }
                 }
                    
             }
             // Stat 1 means unlocked but not yet announced; those go into the popup queue.
-            if (PlayerPresfManager.playersStatsValue[i + 1] == 1)
+            if (PlayerPresfManager.playersStatsValue[i + 1] == (int)PlayerStatsEnum.PlayerStats.unlockedFromGamePlay)
             {
                 unlockPlayerIndex.Add(i);
 
@@ -452,14 +452,13 @@ public class LaunchNotification : MonoBehaviour
 
     void OnShowGamePlayNotification (PlayerData plrData,int indx) {
         notificationRefImg.texture = plrData.characterTexture;
-        plr = Instantiate(plrData.gameObject, plrData.transform.position, plrData.transform.rotation) as GameObject;
+        plr = Instantiate(plrData.gameObject, plrData.transform.position, plrData.transform.rotation);
         SetLayerRecursively(plr);
         plr.transform.SetParent(notificationspawnPoint.parent.transform);
         plr.transform.localPosition = notificationspawnPoint.localPosition;
         plr.transform.localScale = notificationspawnPoint.localScale;
 
-        string dis = UnlockDiscription.GetUnlockDis(false, plrData._unlockType, plrData.valueToUnlock);
-        ShowDialogue(dis);
+        ShowDialogue(UnlockDiscription.GetUnlockDis(false, plrData._unlockType, plrData.valueToUnlock));
         notificationRefImg.enabled = true;
         notificationDayText.gameObject.SetActive(false);
         unlockPlayerIndex.Add(indx);
@@ -480,7 +479,7 @@ public class LaunchNotification : MonoBehaviour
     /// </summary>
     void CheckOnConsecutiveDay()
     {
-        int num = 0;
+        int consecutiveDays = 0;
 
         if (launchNotificationSceneName == SceneManager.GetActiveScene().name)
         {
@@ -489,12 +488,12 @@ public class LaunchNotification : MonoBehaviour
                 if (playerlist.players[i]._unlockType == PlayerData.UnlockType.Unlock_with_X_consecutive_days)
                 {
 
-                    if (PlayerPresfManager.playersStatsValue[i + 1] <= 0)
+                    if (PlayerPresfManager.playersStatsValue[i + 1] <= (int)PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection)
                     {   
-                        num = (PlayerPresfManager.playersStatsValue[i + 1] <= 0) ? PlayerPresfManager.Prefs_ConsecutiveDay : playerlist.players[i].valueToUnlock;
-                        if (num >= playerlist.players[i].valueToUnlock)
+                        consecutiveDays = (PlayerPresfManager.playersStatsValue[i + 1] <= (int)PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection) ? PlayerPresfManager.Prefs_ConsecutiveDay : playerlist.players[i].valueToUnlock;
+                        if (consecutiveDays >= playerlist.players[i].valueToUnlock)
                         {
-                            PlayerPresfManager.Prefs_SetPlayerStats(i + 1, 1);
+                            PlayerPresfManager.Prefs_SetPlayerStats(i + 1, (int)PlayerStatsEnum.PlayerStats.unlockedFromGamePlay);
                             unlockPlayerIndex.Add(i);
                         }
                     }

@@ -101,7 +101,7 @@ public class NotificationHandler : MonoBehaviour
                         case PlayerData.UnlockType.Unlock_with_X_consecutive_days:
                             // The character's stat lives at i + 1, so the locked check uses that
                             // slot.
-                            current_X_Value = (PlayerPresfManager.playersStatsValue[i + 1] <= 0) ? PlayerPresfManager.Prefs_ConsecutiveDay : PlayerList.instance.players[i].valueToUnlock;
+                            current_X_Value = (PlayerPresfManager.playersStatsValue[i + 1] <= (int)PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection) ? PlayerPresfManager.Prefs_ConsecutiveDay : PlayerList.instance.players[i].valueToUnlock;
                             break;
 
                     }
@@ -140,7 +140,7 @@ public class NotificationHandler : MonoBehaviour
     /// </summary>
     void CheckPlayerStats(int i)
     {
-         if (PlayerPresfManager.playersStatsValue[i + 1] <= 0)
+         if (PlayerPresfManager.playersStatsValue[i + 1] <= (int)PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection)
         {
             if (isNotificationInProgress == 0)
             {
@@ -163,7 +163,7 @@ public class NotificationHandler : MonoBehaviour
         }
         // Saved as 1, unlocked but not announced, so LaunchNotification queues its popup on the
         // next scene load.
-        PlayerPresfManager.Prefs_SetPlayerStats(indx + 1, 1);
+        PlayerPresfManager.Prefs_SetPlayerStats(indx + 1, (int)PlayerStatsEnum.PlayerStats.unlockedFromGamePlay);
     }
     void OnCompleteNotificationEvent()
     {

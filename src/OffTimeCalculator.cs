@@ -33,16 +33,16 @@ public class OffTimeCalculator : MonoBehaviour {
         if (offMinute != -1)
         {
             // Built from local-time parts saved on quit; an invalid combination would throw here.
-            System.DateTime dt = new System.DateTime(offYear, offMonth, offDay, offHour, offMinute, offSecond);
+            System.DateTime quitTime = new System.DateTime(offYear, offMonth, offDay, offHour, offMinute, offSecond);
             System.DateTime currTime = new System.DateTime();
             currTime = System.DateTime.Now;
            
             // Whole minutes rounded toward zero; for example, 90.9 minutes becomes 90. A clock set
             // back gives a negative value.
-            offlineMinutes = (int)(currTime - dt).TotalMinutes;
+            offlineMinutes = (int)(currTime - quitTime).TotalMinutes;
             // 1 when now is later than the saved time, 0 when equal or when nothing is saved, -1
             // when the clock went backwards.
-            isTimeCorrect = System.DateTime.Compare(currTime, dt);
+            isTimeCorrect = System.DateTime.Compare(currTime, quitTime);
         }
         else
         {

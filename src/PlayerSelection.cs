@@ -103,7 +103,7 @@ public class PlayerSelection : PlayerSelectionData {
 	void CheckNewPlayer(Outline outline)
 	{
 		int playerUnlockedValue = PlayerPresfManager.playersStatsValue[number];
-		if(playerUnlockedValue >= 0)
+		if(playerUnlockedValue >= (int) PlayerStatsEnum.PlayerStats.unlockedFromPlayerSelection)
 		{
 			if(playerUnlockedValue <=  (int) PlayerStatsEnum.PlayerStats.displayedUnlockedAlert)
 			{

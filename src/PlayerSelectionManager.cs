@@ -28,14 +28,14 @@ public class PlayerSelectionManager : MonoBehaviour {
 		PlayerSelectionData.targetNumber = PlayerPresfManager.selectedPlayerNum;
 		for(int i = 0; i < playerPrefabs.players.Count; i ++)
 		{
-			GameObject _item = Instantiate (item.gameObject, item.position, item.rotation) as GameObject;
+			GameObject _item = Instantiate (item.gameObject, item.position, item.rotation);
 			// Names and numbers are 1-based to match the saved stats keys.
 			_item.name = playerName + (i + 1);
 			_item.transform.SetParent (content);
 			_item.GetComponent<PlayerSelectionData>().number = (i + 1);
 			_item.GetComponent<RectTransform>().localPosition = Vector3.zero;
 			_item.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-			GameObject _player = Instantiate (playerPrefabs.players[i].gameObject, playerPrefabs.players[i].transform.position, playerPrefabs.players[i].transform.rotation) as GameObject;
+			GameObject _player = Instantiate (playerPrefabs.players[i].gameObject, playerPrefabs.players[i].transform.position, playerPrefabs.players[i].transform.rotation);
 			_player.transform.SetParent(_item.transform);
 			_item.GetComponent<PlayerSelectionData>().playerSampleRef = _player.gameObject;
 

@@ -44,7 +44,6 @@ public class PlayerUnlockHandler : MonoBehaviour {
 			iTween.ScaleTo(selectedPlayerImage.gameObject, iTween.Hash("scale", Vector3.one, "time", 0.25f,
 			                                                           "easeType", iTween.EaseType.easeOutBack));
 			
-			int unLockType = (int)playerData._unlockType;
 			text_heading.text = playerData.playerName;
 			text_stats.gameObject.SetActive(true);
 			// The label shows the raw values, before they are clamped below.
@@ -55,7 +54,7 @@ public class PlayerUnlockHandler : MonoBehaviour {
 			// written back into the PlayerData.
 			playerData.valueToUnlock = playerData.valueToUnlock > 0 ? playerData.valueToUnlock : 1;
 			// Ratio e.g. 3 of 10 gives x scale 0.3; it is not capped at 1.
-			percentageBar.localScale = new Vector2((float)currentValue/(float)playerData.valueToUnlock , percentageBar.localScale.y);
+			percentageBar.localScale = new Vector2((float)currentValue/playerData.valueToUnlock , percentageBar.localScale.y);
 			text_discription.text = "To Unlock";
 			text_discription_mission.gameObject.SetActive(true);
 			text_discription_mission.text = UnlockDiscription.GetUnlockDis(true, playerData._unlockType, playerData.valueToUnlock);

@@ -3,7 +3,7 @@ using UnityEngine;
 public class UpperCaseSentence : MonoBehaviour
 {
     private string Sentence;
-    private string updatedSentence;
+    private string updatedWord;
     private string finalString;
 
     // Start is called before the first frame update
@@ -20,16 +20,16 @@ public class UpperCaseSentence : MonoBehaviour
 
     }
 
-    public string FirstLetterUpperCaseSentence(string wholeWord)
+    public string FirstLetterUpperCaseSentence(string wholeText)
     {
         finalString = string.Empty;
-        string[] splitLine = wholeWord.Split(' ');
+        string[] splitLine = wholeText.Split(' ');
         print("size of " + Sentence + " is " + splitLine.Length);
         for (int i = 0; i < splitLine.Length; i++)
         {
-            updatedSentence = FirstLetterCapital(splitLine[i]);
+            updatedWord = FirstLetterCapital(splitLine[i]);
             // Every word, the last one included, gets a trailing space.
-            finalString = finalString + updatedSentence + " ";
+            finalString = finalString + updatedWord + " ";
         }
         return finalString;
     }
