@@ -9,7 +9,7 @@ public class AutomatedBikeMovementScript : MonoBehaviour {
 	
 	public static AutomatedBikeMovementScript instance;
 	private Rigidbody playerRig;
-	private int r = 1;
+	private int frameCount = 1;
 	private bool leftAllowed;
 	private bool rightAllowed;
 	private float negX_Velocity = -20.0f;
@@ -33,8 +33,8 @@ public class AutomatedBikeMovementScript : MonoBehaviour {
 
 	void Update () {
 		if(move){
-		AutomateMovement(r);
-		r++;
+		AutomateMovement(frameCount);
+		frameCount++;
 		}
 
 	}
@@ -44,7 +44,7 @@ public class AutomatedBikeMovementScript : MonoBehaviour {
 		yield return new WaitForSeconds(3);
 		move=true;
 	}
-	void AutomateMovement(int r){
+	void AutomateMovement(int frameCount){
 		// It moves left until x reaches -12. leftAllowed then stays false and it moves right until
 		// x reaches 12, and allowLeft reopens the left leg 0.1 s later.
 		if(transform.position.x > -12 && leftAllowed ){

@@ -13,12 +13,12 @@ public class BloomLerp : MonoBehaviour {
 	private float direction = 0.1f;
 	public float fadeInSpeed = 12;
 	public float fadeOutSpeed = 12;
-	private float tempFadeSpeed;
+	private float originalFadeInSpeed;
 
 	void Start () {
 		goneMin = false;
 		goneMax = false;
-		tempFadeSpeed = fadeInSpeed;
+		originalFadeInSpeed = fadeInSpeed;
 		Bloom.instance.bloomIntensity = minRange;
 	}
 
@@ -36,7 +36,7 @@ public class BloomLerp : MonoBehaviour {
 			if(Bloom.instance.bloomIntensity<=minRange && ! goneMin){
 				goneMin = true;
 				goneMax = false;direction = 0.1f;
-				fadeInSpeed = tempFadeSpeed;
+				fadeInSpeed = originalFadeInSpeed;
 				Bloom.instance.bloomIntensity=minRange;
 				// Intensity is left at minRange, so enabling the component again starts another
 				// pulse from there.

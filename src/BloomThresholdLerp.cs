@@ -14,12 +14,12 @@ public class BloomThresholdLerp : MonoBehaviour {
 	private bool goneMin;
 	private bool goneMax;
 	private float direction = 0.1f;
-	private float tempFadeSpeed;
+	private float originalFadeInSpeed;
 
 	void Start () {
 		goneMin = false;
 		goneMax = false;
-		tempFadeSpeed = fadeInSpeed;
+		originalFadeInSpeed = fadeInSpeed;
 		// The pulse runs with toColour as the threshold colour.
 		Bloom.instance.bloomThreshold = minRange;
 		Bloom.instance.bloomThresholdColor = toColour;
@@ -41,7 +41,7 @@ public class BloomThresholdLerp : MonoBehaviour {
 				goneMin = true;
 				goneMax = false;
 				direction = 0.1f;
-				fadeInSpeed = tempFadeSpeed;
+				fadeInSpeed = originalFadeInSpeed;
 				Bloom.instance.bloomThreshold = minRange;
 				// At the end of the pulse the threshold returns to minRange and fromColour, and
 				// the component disables itself.

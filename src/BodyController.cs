@@ -107,9 +107,9 @@ public class BodyController : MonoBehaviour {
 		// The rear pivot tips only when the front pivot is at 0 or its angle is above 260.
 		// Otherwise the front pivot is turned back first.
 		if(frontPivot.localEulerAngles.x <= 0f || frontPivot.localEulerAngles.x > 260){
-			float n = flipSpeed * -1 * forwardVel;
-			rearPivot.Rotate(new Vector3((n) - transform.localRotation.z, 0, 0 ));
-			if(n <= 0){
+			float rearTilt = flipSpeed * -1 * forwardVel;
+			rearPivot.Rotate(new Vector3((rearTilt) - transform.localRotation.z, 0, 0 ));
+			if(rearTilt <= 0){
 				return;
 			}
 		}

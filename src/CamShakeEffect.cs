@@ -16,7 +16,7 @@ public class CamShakeEffect : MonoBehaviour
 	bool LerpFlag = true;
 	bool shakeAnimAchieved;
 
-	int camMovingVelocity = 0;
+	int shakePassCount = 0;
 	float LeftRotateAngle;
 	float RightRotateAngle;
     void Start () 
@@ -59,7 +59,7 @@ public class CamShakeEffect : MonoBehaviour
 
 		// Each pass after the first narrows the swing by 0.05 per side, so 0.4 ends after about
 		// eight passes.
-		if(camMovingVelocity > 0){
+		if(shakePassCount > 0){
 			LeftRotateAngle += .05f;
 			RightRotateAngle -= .05f;
 		}
@@ -93,6 +93,6 @@ public class CamShakeEffect : MonoBehaviour
 		StartCoroutine(ShakeCameraCoroutine());
 		// Counts passes only until the swing has died out.
 		if(shakeAnimAchieved == false)
-		camMovingVelocity++;
+		shakePassCount++;
 	}
 }

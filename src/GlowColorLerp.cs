@@ -8,7 +8,7 @@ using UnityEngine;
 public class GlowColorLerp : MonoBehaviour {
 
     Color currentColor;
-    Color actualCurrentColor;
+    Color originalColor;
 
     public Color targetColor = Color.yellow;
 
@@ -22,7 +22,7 @@ public class GlowColorLerp : MonoBehaviour {
     void Start ()
     {
         currentColor = GetComponent<Renderer>().material.GetColor("_MKGlowTexColor");
-        actualCurrentColor = currentColor;
+        originalColor = currentColor;
 
        StartCoroutine(ColorTransition());
     }
@@ -55,7 +55,7 @@ public class GlowColorLerp : MonoBehaviour {
 
         while (Time.time < startTime + endTime)
         {
-            currentColor = Color.Lerp(currentColor, actualCurrentColor, lerpSpeed);
+            currentColor = Color.Lerp(currentColor, originalColor, lerpSpeed);
             transform.GetComponent<Renderer>().material.SetColor("_MKGlowTexColor", currentColor);
 
             yield return null;

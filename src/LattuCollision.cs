@@ -19,9 +19,9 @@ public class LattuCollision : MonoBehaviour
     {
         // Falling below y = -150 counts as falling off; the flag makes this block run once even
         // though Update keeps polling.
-        if (this.gameObject.transform.position.y < -150 && !playerFalseFlag)
+        if (this.gameObject.transform.position.y < -150 && !fellOffFlag)
         {
-            playerFalseFlag = true;
+            fellOffFlag = true;
             this.gameObject.GetComponent<MovementController>().enabled = false;
             this.gameObject.SetActive(false);
             // A fall after the level is complete does not end the run, and GameOver is called at
@@ -39,7 +39,7 @@ public class LattuCollision : MonoBehaviour
         }
 	}
 
-    private bool playerFalseFlag;
+    private bool fellOffFlag;
 	void OnCollisionEnter (Collision collision)
 	{
         // Only the first contact with a "dead" object counts as a hit, because isLattuHit is

@@ -10,8 +10,8 @@ public class LattuFlickeringEffect : MonoBehaviour
     float RightRotateAngle;
     float LeftRotateAngle;
     float StartRotation;
-    int lattuVelocity;
-    bool speedAchieved;
+    int cycleCount;
+    bool tiltLimitReached;
     public bool isOpponent = true;
 
     float endTime = 0.1f;
@@ -50,7 +50,7 @@ public class LattuFlickeringEffect : MonoBehaviour
     {
         // After the first cycle, each cycle moves both tilt limits one degree toward zero; with
         // the opponent's ±7 that takes about seven cycles.
-        if (lattuVelocity > 0)
+        if (cycleCount > 0)
         {
             LeftRotateAngle++;
             RightRotateAngle--;
@@ -62,7 +62,7 @@ public class LattuFlickeringEffect : MonoBehaviour
             LeftRotateAngle = 0;
             RightRotateAngle = 0;
             StopAllCoroutines();
-            speedAchieved = true;
+            tiltLimitReached = true;
             transform.gameObject.transform.GetComponent<LattuFlickeringEffect>().enabled = false;
         }
         float startTime = Time.time;
@@ -114,9 +114,9 @@ public class LattuFlickeringEffect : MonoBehaviour
         }
         transform.rotation = Quaternion.Euler(0, -90 * rotationMultiplier, StartRotation);
 
-        if (!speedAchieved)
+        if (!tiltLimitReached)
         {
-            lattuVelocity++;
+            cycleCount++;
         }
 
         // Each transition starts the next, so the cycle only ends through the stop inside

@@ -10,8 +10,8 @@ public class LattuPlayerDeathEffect : MonoBehaviour {
     float RightRotateAngle;
     float LeftRotateAngle;
     float StartRotation;
-    int lattuVelocity;
-    bool speedAchieved;
+    int cycleCount;
+    bool tiltLimitReached;
 
     float endTime = 0.1f;
     float rotationMultiplier = 90;
@@ -85,7 +85,7 @@ public class LattuPlayerDeathEffect : MonoBehaviour {
     IEnumerator PlayerFlickeringCoroutine()
     {
         // Starting from ±12, the tilt reaches ±25 after about thirteen cycles.
-        if (lattuVelocity > 0)
+        if (cycleCount > 0)
         {
             LeftRotateAngle--;
             RightRotateAngle++;
@@ -99,7 +99,7 @@ public class LattuPlayerDeathEffect : MonoBehaviour {
             // after it starts.
             gameObject.transform.rotation = Quaternion.Euler(-30, 70, 0);
             StopAllCoroutines();
-            speedAchieved = true;
+            tiltLimitReached = true;
             StartCoroutine(PlayerDeathEffectCoroutine());
             gameObject.transform.rotation = Quaternion.Euler(-30, 70, 0);
             yield break;
@@ -150,9 +150,9 @@ public class LattuPlayerDeathEffect : MonoBehaviour {
         }
         transform.rotation = Quaternion.Euler(0, -90 * rotationMultiplier, StartRotation);
 
-        if (!speedAchieved)
+        if (!tiltLimitReached)
         {
-            lattuVelocity++;
+            cycleCount++;
         }
 
         // The loop closes here and only ends in the ±25 branch of PlayerFlickeringCoroutine.

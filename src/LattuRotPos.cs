@@ -6,7 +6,7 @@ public class LattuRotPos : MonoBehaviour
     Vector3 sideDirectionRight;
     Vector3 sideDirectionLeft;
     Vector3 forwardDirection;
-    Vector3 tempPos;
+    Vector3 startPos;
 
     // Use this for initialization
     void Start()
@@ -16,19 +16,19 @@ public class LattuRotPos : MonoBehaviour
         forwardDirection = Vector3.forward;
         // The side is fixed from the start position: positive x drifts right, negative x drifts
         // left, and x = 0 moves nothing.
-        tempPos = gameObject.transform.position;
+        startPos = gameObject.transform.position;
     }
 	
 	// Update is called once per frame
 	void Update ()
     {
-        if (tempPos.x > 0)
+        if (startPos.x > 0)
         {
             transform.position += (sideDirectionRight * (Time.deltaTime * moveSpeed)) + (forwardDirection * (Time.deltaTime * moveSpeed));
             // This needs at least four children, and the spin direction matches the drift side.
             transform.GetChild(3).Rotate(0, -90 * Time.deltaTime * moveSpeed, 0);
         }
-        if (tempPos.x < 0)
+        if (startPos.x < 0)
         {
             transform.position += (sideDirectionLeft * (Time.deltaTime * moveSpeed)) + (forwardDirection * (Time.deltaTime * moveSpeed));
             transform.GetChild(3).Rotate(0, 90 * Time.deltaTime * moveSpeed, 0);

@@ -5,7 +5,7 @@ using UnityEngine;
 /// root itself.
 /// </summary>
 public class MeshOffInHeirarchy : MonoBehaviour {
-	int i = 0;
+	int activeCount = 0;
 	// Use this for initialization
 	void Start () {
 		Transform[] allChildren = gameObject.GetComponentsInChildren<Transform>();
@@ -13,8 +13,8 @@ public class MeshOffInHeirarchy : MonoBehaviour {
         {
             if (child.gameObject.activeSelf)
             {
-                i++;
-                if (i > 1)
+                activeCount++;
+                if (activeCount > 1)
                 {
                     // Every active child past the root needs a MeshRenderer here.
                     child.gameObject.GetComponent<MeshRenderer>().enabled = false;

@@ -79,27 +79,27 @@ public class MoveCubeTrigger : MonoBehaviour {
 
 			triggered = true;
 
-			float ranX = droppingCube.position.x;
+			float targetX = droppingCube.position.x;
 			
-			float ranY = droppingCube.position.y;
+			float targetY = droppingCube.position.y;
 
-			float ranZ = droppingCube.position.z;
+			float targetZ = droppingCube.position.z;
 			
 			if (xRange != -999.0f) {
 				
-				ranX = xRange;
+				targetX = xRange;
 				
 			}
 
 			if (yRange != -999.0f) {
 				
-				ranY = yRange;
+				targetY = yRange;
 				
 			}
 				
 			if (zRange != -999.0f) {
 				
-				ranZ = zRange;
+				targetZ = zRange;
 				
 			}
 				
@@ -125,7 +125,7 @@ public class MoveCubeTrigger : MonoBehaviour {
 				
 				// World coordinates, with unset axes keeping the cube's position from when it was
 				// triggered.
-				iTween.MoveTo (droppingCube.gameObject, iTween.Hash("x", ranX, "y", ranY, "z", ranZ, "time", fallingTime));
+				iTween.MoveTo (droppingCube.gameObject, iTween.Hash("x", targetX, "y", targetY, "z", targetZ, "time", fallingTime));
 				
 			}
 

@@ -30,7 +30,7 @@ public class MovementController : MonoBehaviour
 	private float screenWidth;
 	private int gameOver;
 	private Quaternion targetRotaion;
-	private string trigger = "empty";
+	private string lastCollectedName = "empty";
 	private bool triggerFlag;
 	private bool playerBoostJump;
 	private int heightFlag;
@@ -68,7 +68,7 @@ public class MovementController : MonoBehaviour
 	[HideInInspector]
 	public bool flipFlag;
 	bool followBossFlag;
-	Transform LattuBossTemp;
+	Transform lattuBoss;
 	float initialX;
 	int isTouched;
 	int braking;
@@ -158,7 +158,7 @@ public class MovementController : MonoBehaviour
 		// The boss is looked up only on every sixth level. FollowDragon uses this reference.
 		if(LevelManager.instance.playingLevelNum % 6 == 0)
 		{
-			LattuBossTemp = GameObject.FindGameObjectWithTag("LattuBoss").transform;
+			lattuBoss = GameObject.FindGameObjectWithTag("LattuBoss").transform;
 		}
 		playerRig.velocity = Vector3.zero;
 
@@ -570,7 +570,6 @@ public class MovementController : MonoBehaviour
 		}
 		ContactPoint contact = collision.contacts [0];
 		Quaternion rotation = Quaternion.FromToRotation (Vector3.up, contact.normal);
-		Vector3 position = contact.point;
 		targetRotaion = rotation;
 
 	}
@@ -653,17 +652,17 @@ public class MovementController : MonoBehaviour
 		// so neighbouring collectables need different names.
 		if (other.transform.parent != null && other.transform.parent.gameObject.tag == "collectable")
 		{
-			if (other.transform.parent.gameObject.name == trigger)
+			if (other.transform.parent.gameObject.name == lastCollectedName)
 			{
 				return;
 			}
 			else
 			{
-				trigger = other.transform.parent.gameObject.name;
+				lastCollectedName = other.transform.parent.gameObject.name;
 			}
-			GameObject score = Instantiate (scoreEffect, other.transform.position, Quaternion.identity);
+			GameObject scoreEffectObject = Instantiate (scoreEffect, other.transform.position, Quaternion.identity);
 			Destroy(other.gameObject, 0.5f);
-			Destroy (score, 1f);
+			Destroy (scoreEffectObject, 1f);
 			GameManager.instance.collected();
 
 			ScoreManager.instance.grantPoints(1f);
@@ -740,9 +739,9 @@ public class MovementController : MonoBehaviour
 			
 			// Renderer.material gives this object its own material instance, which is the one
 			// reset later.
-			var tempMat = other.gameObject.GetComponent<Renderer>().material;
+			var brickMat = other.gameObject.GetComponent<Renderer>().material;
 			other.gameObject.GetComponent<Renderer>().material.SetColor("_MKGlowTexColor", ColorRefGroundBricks.instance.brickColor);
-			StartCoroutine(ResetBrickMaterial(tempMat));
+			StartCoroutine(ResetBrickMaterial(brickMat));
 		}
 
 	}
@@ -751,8 +750,8 @@ public class MovementController : MonoBehaviour
 	IEnumerator BoostTrigger()
 	{
 		float t = 0f;
-		float tt = 1.5f;
-		while (t < tt)
+		float boostDuration = 1.5f;
+		while (t < boostDuration)
 		{
 			t += Time.deltaTime;
 
@@ -762,10 +761,10 @@ public class MovementController : MonoBehaviour
 		playerRig.velocity = new Vector3(playerRig.velocity.x,playerRig.velocity.y, topSpeed/2.5f);
 	}
 
-	IEnumerator ResetBrickMaterial(Material tempMat)
+	IEnumerator ResetBrickMaterial(Material brickMat)
 	{
 		yield return new WaitForSeconds(1.3f);
-		tempMat.SetColor("_MKGlowTexColor", ColorRefGroundBricks.instance.brickResetColor);
+		brickMat.SetColor("_MKGlowTexColor", ColorRefGroundBricks.instance.brickResetColor);
 	}
 
 	IEnumerator CameraUpLerp()
@@ -828,8 +827,8 @@ public class MovementController : MonoBehaviour
 	void FollowDragon()
 	{
 		followBossFlag = true;
-		cam.GetComponent<CustomSmoothFollow>().bike = LattuBossTemp;
-		cam.GetComponent<CustomSmoothFollow>().target = LattuBossTemp;
+		cam.GetComponent<CustomSmoothFollow>().bike = lattuBoss;
+		cam.GetComponent<CustomSmoothFollow>().target = lattuBoss;
 		cam.GetComponent<CustomSmoothFollow>().distance = 22;
 		cam.GetComponent<CustomSmoothFollow>().height = 25;
 		cam.GetComponent<CustomSmoothFollow>().enabled = true;

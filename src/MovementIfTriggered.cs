@@ -80,11 +80,11 @@ public class MovementIfTriggered: MonoBehaviour
 		// the zone goes dark along with its car.
 		Transform[] oppTransforms = gameObject.GetComponentsInParent<Transform>();
 
-		foreach (Transform temp in oppTransforms)
+		foreach (Transform oppTransform in oppTransforms)
 		{
-			if (temp.gameObject.name == myVehicleName && temp.gameObject.activeSelf)
+			if (oppTransform.gameObject.name == myVehicleName && oppTransform.gameObject.activeSelf)
 			{
-				temp.gameObject.SetActive(false);
+				oppTransform.gameObject.SetActive(false);
 			}
 		}
 	}

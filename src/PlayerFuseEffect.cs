@@ -41,16 +41,16 @@ public class PlayerFuseEffect : MonoBehaviour {
 
 	private IEnumerator IncreaseSizeCoroutine(Vector3 targetSize) {
 		Vector3 originalSize = playerModel.transform.localScale;
-		float timeFrac = 0;
-		while (timeFrac <= increaseSizeTime) {
-			timeFrac += Time.deltaTime;
+		float elapsed = 0;
+		while (elapsed <= increaseSizeTime) {
+			elapsed += Time.deltaTime;
 			// Once any axis reaches the cap, the scale snaps straight to plrMaxSize on every
 			// remaining frame.
 			if (playerModel.transform.localScale.x < plrMaxSize.x && playerModel.transform.localScale.y < plrMaxSize.y && playerModel.transform.localScale.z < plrMaxSize.z) {
 				// Slerp between two scale vectors also interpolates their length, so the path
-				// differs from a straight Lerp. timeFrac / increaseSizeTime can go slightly above
+				// differs from a straight Lerp. elapsed / increaseSizeTime can go slightly above
 				// 1 on the last frame.
-				playerModel.transform.localScale = Vector3.Slerp (originalSize, targetSize, timeFrac / increaseSizeTime);
+				playerModel.transform.localScale = Vector3.Slerp (originalSize, targetSize, elapsed / increaseSizeTime);
 			} else {
 				playerModel.transform.localScale = plrMaxSize;
 			}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class RotationaLattuKeyboard : MonoBehaviour {
 
-	float rotationAngle;
+	float horizontalInput;
 
 	// Use this for initialization
 	void Start () {
@@ -15,7 +15,7 @@ public class RotationaLattuKeyboard : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		rotationAngle = Input.GetAxis("Horizontal");
+		horizontalInput = Input.GetAxis("Horizontal");
 
 		if(Input.GetAxis("Vertical") > 0)
 		{
@@ -23,6 +23,6 @@ public class RotationaLattuKeyboard : MonoBehaviour {
 		}
 
 		// Tilt is set fresh each frame, not added, so it returns to level when input stops.
-		gameObject.transform.rotation = Quaternion.Euler(0,0,rotationAngle * -45 * 0.5f);
+		gameObject.transform.rotation = Quaternion.Euler(0,0,horizontalInput * -45 * 0.5f);
 	}
 }

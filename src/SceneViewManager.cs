@@ -18,17 +18,17 @@ public class SceneViewManager : MonoBehaviour {
 
 	[HideInInspector]public bool spinnerStartFlag;
 
-	Transform tempPlayer;
+	Transform player;
 
-	Vector3 tempPlayerPos;
+	Vector3 playerHomePos;
 
 	bool flagCheck;
 
-	Vector3 tempBikeStPt;
+	Vector3 gameplayStartPos;
 
 	void Awake () {
 		instance = this;
-		tempPlayer = FindObjectOfType<LattuCollision> ().gameObject.transform;
+		player = FindObjectOfType<LattuCollision> ().gameObject.transform;
 		// The default of 1 shows the home screen on first launch; Start then writes 0, so a reload
 		// in the same session starts straight in gameplay.
 		showMainScreen = PlayerPrefs.GetInt("home", 1);
@@ -72,7 +72,7 @@ public class SceneViewManager : MonoBehaviour {
 		// keep its x.
 		if(GlobalValues.gameStarted == false)
 		{
-			tempPlayerPos = tempPlayer.transform.position;
+			playerHomePos = player.transform.position;
 		}
 	}
 
@@ -103,14 +103,14 @@ public class SceneViewManager : MonoBehaviour {
 		SartingRoadsLooper.instance.jumpToGameplay(bikeStartPoint.position.z);
 		MovementController.instance.moveToGameplay(bikeStartPoint.position);
 
-		tempBikeStPt = bikeStartPoint.transform.position;
+		gameplayStartPos = bikeStartPoint.transform.position;
 		// Only x comes from the player's home position; y and z are the start point's, so the
 		// player doesn't jump sideways.
-		tempBikeStPt =  new Vector3 (tempPlayerPos.x, bikeStartPoint.transform.position.y, bikeStartPoint.transform.position.z);
-		bikeStartPoint.transform.position = tempBikeStPt;
+		gameplayStartPos =  new Vector3 (playerHomePos.x, bikeStartPoint.transform.position.y, bikeStartPoint.transform.position.z);
+		bikeStartPoint.transform.position = gameplayStartPos;
 		// The start point becomes the gameplay one; the home dummy point stays where it is.
 		MovementController.instance.startPoint = bikeStartPoint;
-		tempPlayer.transform.position = tempBikeStPt;
+		player.transform.position = gameplayStartPos;
 		MovementController.instance.GetComponent<SartingRoadsLooper>().enabled = false;
 
 		MovementController.instance.animObject.GetComponent<Animation>()["HandAnim"].speed = 1f;

@@ -48,9 +48,9 @@ public class ScoreManager : MonoBehaviour {
 	public void grantPoints(float points)
 	{
 		// The cast applies to points only, so 2.9 becomes 2; 2 × level 3 × multiplier 4 = 24.
-		int temp = (int)points * LevelManager.instance.playingLevelNum * multiplier;
-		UIManager.instance.showBonus((int)temp);
-		totalScore += (int)temp;
+		int awarded = (int)points * LevelManager.instance.playingLevelNum * multiplier;
+		UIManager.instance.showBonus(awarded);
+		totalScore += awarded;
 	}
 
 	/// <summary>
@@ -58,9 +58,9 @@ public class ScoreManager : MonoBehaviour {
 	/// </summary>
 	public void grantBossPoints(float points)
 	{
-		int temp = (int)points;
-		UIManager.instance.showBonus((int)temp);
-		totalScore += (int)temp;
+		int awarded = (int)points;
+		UIManager.instance.showBonus(awarded);
+		totalScore += awarded;
 	}
 
 	public void grantBonus(int points)

@@ -47,7 +47,7 @@ public class SelectedPlayerInitializer : MonoBehaviour {
 
 		// The prefab must carry SartingRoadsLooper, AutomatedBikeMovementScript,
 		// MovementController and LattuCollision, or the lines below throw.
-		player = (GameObject)Instantiate(playerPrefabs[playerIndex], new Vector3(0,1f,0), Quaternion.identity);
+		player = Instantiate(playerPrefabs[playerIndex], new Vector3(0,1f,0), Quaternion.identity);
 
 		player.GetComponent<SartingRoadsLooper>().startingRoads = startingRoads;
 

@@ -23,8 +23,8 @@ public class SetSpawner : MonoBehaviour {
       oldSpawnPoint = new Vector3(0,0, curZ);
 
         for (int i = 0; i < noOfRoadsRequired; i++) {
-            GameObject temp = roads[Random.Range(0, roads.Length)].gameObject;
-            GameObject instSet = GameObject.Instantiate(temp, oldSpawnPoint + new Vector3(0,0,spawnDist), Quaternion.identity, RoadParent) as GameObject;
+            GameObject roadPrefab = roads[Random.Range(0, roads.Length)].gameObject;
+            GameObject instSet = GameObject.Instantiate(roadPrefab, oldSpawnPoint + new Vector3(0,0,spawnDist), Quaternion.identity, RoadParent);
             oldSpawnPoint = instSet.transform.position;
         }
     }

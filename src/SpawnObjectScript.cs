@@ -33,7 +33,7 @@ public class SpawnObjectScript : MonoBehaviour {
 		// "SpawnObject" and the player enters.
 		if (hit.gameObject.tag == "Player" && objectSpawnFlag == false && gameObject.tag == "SpawnObject") {
 			objectSpawnFlag = true;
-			Transform SpawnedObject = (Transform)Instantiate (spawnObjectsPrefab,gameObject.transform.position,Quaternion.identity);
+			Transform SpawnedObject = Instantiate (spawnObjectsPrefab,gameObject.transform.position,Quaternion.identity);
 			// Instantiate places the copy at the trigger, then this line moves it by the ZSpacing
 			// offset.
 			SpawnedObject.transform.position = gameObject.transform.position + ZSpacing;

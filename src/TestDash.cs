@@ -29,8 +29,8 @@ public class TestDash : MonoBehaviour {
 		finishFlag = true;
 				// After the 2 s dash, any child named "pCylinder6" gets a Rigidbody and falls
 				// under physics.
-				Transform[] trans=player.gameObject.GetComponentsInChildren<Transform>();
-		foreach(Transform t in trans)
+				Transform[] childTransforms=player.gameObject.GetComponentsInChildren<Transform>();
+		foreach(Transform t in childTransforms)
 		{
 			if(t.gameObject.name=="pCylinder6")
 			{

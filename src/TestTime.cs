@@ -15,11 +15,11 @@ public class TestTime : MonoBehaviour {
 	}
 
 	IEnumerator NitroBoost() {
-		float startTime = 0.0f;
+		float elapsedTime = 0.0f;
 		// Counts scaled time, so this moves 5 units/s for endTime seconds. With 1.5 s that is
 		// about 7.5 units.
-		while (startTime< endTime) {
-			startTime += Time.deltaTime;
+		while (elapsedTime< endTime) {
+			elapsedTime += Time.deltaTime;
 			transform.Translate (0f, 0f, 5f * Time.deltaTime);
 			yield return null;
 		}

@@ -16,11 +16,11 @@ public class ThrowObstacles : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetMouseButtonDown(0)){
-			Transform obj = Instantiate(ObstaclePrefab , gameObject.transform.position,Quaternion.identity);
-			obj.gameObject.AddComponent<Rigidbody>();
+			Transform obstacle = Instantiate(ObstaclePrefab , gameObject.transform.position,Quaternion.identity);
+			obstacle.gameObject.AddComponent<Rigidbody>();
 			// The dead tag makes CharacterCollision treat it as a hit.
-			obj.gameObject.tag = "dead";
-			ThrowAtCamera(obj);
+			obstacle.gameObject.tag = "dead";
+			ThrowAtCamera(obstacle);
 		}
 	}
 

@@ -21,8 +21,8 @@ public class TriggerChecker : MonoBehaviour {
 		// Runs once, and every entry in horrorTrees needs a HorrorTreeEffect component.
 		if (other.tag=="Player" && gameObject.tag == "HorrorTree" && horrorTreeFlag == false) {
 			horrorTreeFlag = true;
-			foreach (Transform ht in horrorTrees) {
-				ht.GetComponent<HorrorTreeEffect> ().enabled = true;
+			foreach (Transform horrorTree in horrorTrees) {
+				horrorTree.GetComponent<HorrorTreeEffect> ().enabled = true;
 			}
 		}
 	}

@@ -14,7 +14,7 @@ public class TriggerEvent : MonoBehaviour {
 	private Animation _animation;
 	public bool cameraShake;
 	public float shakedelay;
-	private bool flag;
+	private bool triggered;
 
 	public HideObject _hideObject;
 	public ParticleEffect _particleEffect;
@@ -40,9 +40,9 @@ public class TriggerEvent : MonoBehaviour {
 
 	void OnTriggerEnter(Collider Other)
 	{
-		// flag makes this one-shot until ResetOnce clears it.
-		if (Other.tag == "Player" && flag == false) {
-			flag = true;
+		// triggered makes this one-shot until ResetOnce clears it.
+		if (Other.tag == "Player" && triggered == false) {
+			triggered = true;
 			if (selectFeature == SelectFeature.playAnimation) {
 				_animation.enabled = true;
 				_animation.Play ("Take 001");
@@ -99,7 +99,7 @@ public class TriggerEvent : MonoBehaviour {
 	}
 
 	void ResetOnce() {
-		flag = false;
+		triggered = false;
 		if (selectFeature == SelectFeature.playAnimation) {
 			_animation.Play ("Take 001");
 			_animation ["Take 001"].speed = -1;

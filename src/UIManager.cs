@@ -498,8 +498,7 @@ public class UIManager : MonoBehaviour
     Sprite getDragonImgAt(int index)
     {
         // The index comes from achievementCount (0 to 5), so DragonImg needs six sprites.
-        Sprite DragonTex = DragonImg[index];
-        return DragonTex;
+        return DragonImg[index];
     }
 
     void GetInstructionTextAt(int index)

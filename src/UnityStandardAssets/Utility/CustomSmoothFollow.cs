@@ -145,9 +145,9 @@ namespace UnityStandardAssets.Utility
 
 		void switchTarget (Transform switchTo)
 		{
-			Transform tempTarget = target;
+			Transform previousTarget = target;
 			target = switchTo;
-			savedTarget = tempTarget;
+			savedTarget = previousTarget;
 		}
 
 		void LateUpdate ()
