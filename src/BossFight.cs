@@ -112,7 +112,7 @@ public class BossFight : MonoBehaviour
             }
 
             // Bar fill goes 3/3 to 2/3, 1/3 and 0 as hits land.
-            float fillAmt = ((float)count_Die / (float)bossDieHits);
+            float fillAmt = ((float)count_Die / bossDieHits);
 
             damageSliderImg.gameObject.GetComponent<Image>().fillAmount = fillAmt;
             BossMovement.instance.isStartMovement = true;

@@ -128,8 +128,6 @@ public class BossMoveLeftRight : MonoBehaviour
 
         float startTime = Time.time;
 
-        var oldPos = this.gameObject.transform.position;
-        float newXPos = oldPos.x - oppMoveToPos;
         while (Time.time < startTime + EndTimeXPos)
         {
             // The target is relative to the current position, so each frame shifts by moveX/moveZ
@@ -151,8 +149,6 @@ public class BossMoveLeftRight : MonoBehaviour
 
         float startTime = Time.time;
 
-        var oldPos = this.gameObject.transform.position;
-        float newXPos = oldPos.x + oppMoveToPos;
         while (Time.time < startTime + EndTimeXPos)
         {
             var toPos = new Vector3(transform.position.x + moveX, transform.position.y, transform.position.z + moveZ);

@@ -109,15 +109,11 @@ public class BossTurnMovement : MonoBehaviour {
 		float startTime = Time.time;
 		yield return new WaitForSeconds(delayTime);
 
-		Vector3 oldPos = bossGameObject.gameObject.transform.position;
-		float newXPos = oldPos.x - bossMoveToPos;
-
 		while(Time.time < startTime + EndTimeXPos) {
 			// Each frame aims a step ahead of the current position, so the lerp keeps sliding
 			// rather than settling at a fixed target.
 			Vector3 toPos = new Vector3(bossGameObject.transform.position.x - (currSpeed/1.2f), bossGameObject.transform.position.y, bossGameObject.transform.position.z + (currSpeed / 10.0f));
-			oldPos = Vector3.Lerp(bossGameObject.transform.position, toPos,(Time.time - startTime) / (EndTimeXPos));
-			bossGameObject.gameObject.transform.position = oldPos;
+			bossGameObject.gameObject.transform.position = Vector3.Lerp(bossGameObject.transform.position, toPos,(Time.time - startTime) / (EndTimeXPos));
 
 			// Tilt goes from level to bossMoveToRot over the whole EndTimeXPos window.
 			bossChildObj.transform.localRotation = Quaternion.Lerp(Quaternion.Euler(0, 0, 0), Quaternion.Euler(0,0,bossMoveToRot), (Time.time - startTime) / EndTimeXPos);
@@ -134,15 +130,11 @@ public class BossTurnMovement : MonoBehaviour {
 		float startTime = Time.time;
 		yield return new WaitForSeconds(delayTime);
 
-		Vector3 oldPos = bossGameObject.gameObject.transform.position;
-		float newXPos = oldPos.x + bossMoveToPos;
-
 		while(Time.time < startTime + EndTimeXPos) {
 			Vector3 toPos = new Vector3(bossGameObject.transform.position.x + (currSpeed/1.2f), bossGameObject.transform.position.y, bossGameObject.transform.position.z + (currSpeed / 10.0f));
 			// The right swerve uses half the window, so its lerp factor passes 1 and is clamped
 			// for the second half.
-			oldPos = Vector3.Lerp(bossGameObject.transform.position , toPos, (Time.time - startTime) / (EndTimeXPos / 2));
-			bossGameObject.gameObject.transform.position = oldPos;
+			bossGameObject.gameObject.transform.position = Vector3.Lerp(bossGameObject.transform.position , toPos, (Time.time - startTime) / (EndTimeXPos / 2));
 
 			bossChildObj.transform.localRotation = Quaternion.Lerp(Quaternion.Euler(0, 0, 0), Quaternion.Euler(0,0,bossMoveToRot), (Time.time - startTime) / (EndTimeXPos / 2));
 			yield return null;

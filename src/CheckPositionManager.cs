@@ -139,7 +139,7 @@ public class CheckPositionManager : MonoBehaviour
 				// Rank is 1-based while the arrays are 0-based, so 1st place writes index 0; a
 				// rank above oppLength + 1 would fall outside the array.
 				RankPalletsManager.instance.namesAsPerPositions [playerRank - 1] = playerName;
-				RankPalletsManager.instance.expressionsAsPerPositions [playerRank - 1] = PlayerFacialExpressions.playerFacialIndex;
+				RankPalletsManager.instance.expressionsAsPerPositions [playerRank - 1] = PlayerFacialExpressions.playerFacialSprite;
 			}
 			StartCoroutine (ResetColliderFlag (0.8f));
 			

@@ -15,7 +15,7 @@ public class MissedBossDashEffect : MonoBehaviour {
 	public Transform Player;
     Transform cam;
 
-    Vector3 tempPlayerVelocity;
+    Vector3 savedPlayerVelocity;
 
 	[HideInInspector]
 	public bool missedFlag;
@@ -32,9 +32,9 @@ public class MissedBossDashEffect : MonoBehaviour {
 	bool playerNearFlag;
 	bool playerForceFlag;
 
-	float playerX;
+	float sideImpulse;
 
-	Quaternion toRotationTemp;
+	Quaternion camSwingRotation;
 	Material assignedMat;
 	/// <summary>
 	/// Static so only one miss can end the game; reset in Awake.
@@ -90,35 +90,35 @@ public class MissedBossDashEffect : MonoBehaviour {
 			cam.gameObject.transform.GetComponent<CustomSmoothFollow>().enabled = false;
             cam.gameObject.transform.GetComponent<CamController>().enabled = false;
 
-            tempPlayerVelocity = Player.gameObject.GetComponent<Rigidbody>().velocity;
+            savedPlayerVelocity = Player.gameObject.GetComponent<Rigidbody>().velocity;
             Player.gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
 			// Turns the camera 175 degrees to face back toward the boss, swinging away from the
 			// player's side.
 			if(Player.transform.position.x > 0){
-				toRotationTemp = Quaternion.Euler(0, -175, 0);
+				camSwingRotation = Quaternion.Euler(0, -175, 0);
 			}else{
-				toRotationTemp = Quaternion.Euler(0, 175, 0);
+				camSwingRotation = Quaternion.Euler(0, 175, 0);
 			}
-			StartCoroutine(CamAnimation(toRotationTemp));
+			StartCoroutine(CamAnimation(camSwingRotation));
 			playerAddRgFlag = true;
 			// Random.Range with ints excludes the max, so clips MissOpp1 to MissOpp4.
-			int i = Random.Range(1 , 5);
+			int missClipNumber = Random.Range(1 , 5);
 			if(SoundManager.instance.soundFx.isPlaying){
-				SoundManager.PlayBgAudioOneShot("MissOpp" + i);
+				SoundManager.PlayBgAudioOneShot("MissOpp" + missClipNumber);
 			}else{
-				SoundManager.PlaySfx("MissOpp" + i);
+				SoundManager.PlaySfx("MissOpp" + missClipNumber);
 			}
 		}
 		
 		// Keeps pushing the player forward and sideways every frame after the dash lands.
 		if(playerForceFlag){
 			if(Player.transform.position.x < 0){
-				playerX = -100;
+				sideImpulse = -100;
 			}
 			if(Player.transform.position.x > 0){
-				playerX = 100;
+				sideImpulse = 100;
 			}
-			Player.gameObject.GetComponent<Rigidbody>().AddForce (playerX,0,500, ForceMode.Impulse);
+			Player.gameObject.GetComponent<Rigidbody>().AddForce (sideImpulse,0,500, ForceMode.Impulse);
 		}
 		if(transform.position.z > Player.transform.position.z - 0.5f && playerNearFlag){
 			playerForceFlag = true;
@@ -139,7 +139,7 @@ public class MissedBossDashEffect : MonoBehaviour {
 
 	IEnumerator bossDashEffectCoroutine(){
 		// StopCoroutine given a fresh enumerator does not match the running one.
-		StopCoroutine(CamAnimation(toRotationTemp));
+		StopCoroutine(CamAnimation(camSwingRotation));
 		float startTime = Time.time;
 		float endTime = 0.4f;
 		Vector3 toPosition = Player.transform.position;
@@ -161,7 +161,7 @@ public class MissedBossDashEffect : MonoBehaviour {
 		StopCoroutine(bossDashEffectCoroutine());
 		StartCoroutine(ReverseCamAnimation());
 		// Gives back the velocity saved at the miss, then frees the body so the hit can tumble it.
-		Player.gameObject.GetComponent<Rigidbody>().velocity = tempPlayerVelocity;
+		Player.gameObject.GetComponent<Rigidbody>().velocity = savedPlayerVelocity;
 		playerForceFlag = true;
 		transform.rotation = Quaternion.Euler(0 , 0 , 0);
 		Player.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;

@@ -10,7 +10,7 @@ public static MissedOppDashEffect instance;
 [HideInInspector]
 public Transform Player;
 Transform cam;
-Vector3 tempPlayerVelocity;
+Vector3 savedPlayerVelocity;
 
 [HideInInspector]
 public bool missedFlag;
@@ -25,9 +25,9 @@ public bool playerAddRgFlag;
 bool playerNearFlag;
 bool playerForceFlag;
 
-float playerX;
+float sideImpulse;
 
-Quaternion toRotationTemp;
+Quaternion camSwingRotation;
 
 Material assignedMat;
 
@@ -123,7 +123,7 @@ bool isPlayerHit;
 
 			// The player's velocity is saved and zeroed for the cutscene, then restored in
 			// oppDashEffectCoroutine just before the knock-back force.
-			tempPlayerVelocity = Player.GetComponent<Rigidbody> ().velocity;
+			savedPlayerVelocity = Player.GetComponent<Rigidbody> ().velocity;
 			Player.GetComponent<Rigidbody> ().velocity = Vector3.zero;
 
 			// Child index 5 is assumed. Its collider is made solid and moved 150 units forward on
@@ -152,27 +152,27 @@ bool isPlayerHit;
 			// and inside it uses -179°. At exactly x = 0 no branch matches, so the value from an
 			// earlier miss is kept, or identity on the first one.
 			if (Player.transform.position.x > 1.5f) {
-				toRotationTemp = Quaternion.Euler (0, -175f, 0);
+				camSwingRotation = Quaternion.Euler (0, -175f, 0);
 			}
 			
 			if (Player.transform.position.x < -1.5f) {
-				toRotationTemp = Quaternion.Euler (0, 175, 0);
+				camSwingRotation = Quaternion.Euler (0, 175, 0);
 			}
 			
 			if (Player.transform.position.x > 0) {
 				if (Player.transform.position.x < 1.5f) {
-					toRotationTemp = Quaternion.Euler (0, -179, 0);
+					camSwingRotation = Quaternion.Euler (0, -179, 0);
 				}
 			}
 			
 			if (Player.transform.position.x < 0) {
 
 				if (Player.transform.position.x > -1.5f) {
-					toRotationTemp = Quaternion.Euler (0, -179, 0);
+					camSwingRotation = Quaternion.Euler (0, -179, 0);
 				}
 			}
 
-			StartCoroutine (CamAnimation (toRotationTemp));
+			StartCoroutine (CamAnimation (camSwingRotation));
 			playerAddRgFlag = true;
 
 			//randomized dialogues for opp missed
@@ -184,7 +184,7 @@ bool isPlayerHit;
 
 		}
 
-		// The impulse is added every frame while this flag is set. At x = 0 playerX keeps its
+		// The impulse is added every frame while this flag is set. At x = 0 sideImpulse keeps its
 		// previous value, which starts at 0.
 		if(playerForceFlag)
 		{
@@ -194,13 +194,13 @@ bool isPlayerHit;
 				Handheld.Vibrate();
 			}
 			if (Player.transform.position.x < 0) {
-				playerX = -100.0f;
+				sideImpulse = -100.0f;
 			}
 			
 			if (Player.transform.position.x > 0) {
-				playerX = 100.0f;
+				sideImpulse = 100.0f;
 			}
-			Player.gameObject.GetComponent<Rigidbody>().AddForce(playerX, 0.0f, 500.0f, ForceMode.Impulse);
+			Player.gameObject.GetComponent<Rigidbody>().AddForce(sideImpulse, 0.0f, 500.0f, ForceMode.Impulse);
 
 		}
 
@@ -241,7 +241,7 @@ bool isPlayerHit;
 	{
 
 		// StopCoroutine given a new enumerator does not match the running instance.
-		StopCoroutine(CamAnimation (toRotationTemp));
+		StopCoroutine(CamAnimation (camSwingRotation));
 
 		float startTime = Time.time;	
 		
@@ -279,7 +279,7 @@ bool isPlayerHit;
 		
 		StartCoroutine(ReverseCamAnimation());
 		
-		Player.gameObject.GetComponent<Rigidbody> ().velocity = tempPlayerVelocity;
+		Player.gameObject.GetComponent<Rigidbody> ().velocity = savedPlayerVelocity;
 		
 		playerForceFlag = true;
 

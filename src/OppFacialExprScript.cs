@@ -31,13 +31,13 @@ public class OppFacialExprScript : MonoBehaviour {
     public void shuffleFacialIndexes()
     {
         int[] oppIndexes = new int[CheckPositionManager.oppLength];
-        int flag = 0;
+        int rejected = 0;
         string savedIndexes = string.Empty;
         for (int i = 0; i < CheckPositionManager.oppLength; i++)
         {
             do
             {
-                flag = 0;
+                rejected = 0;
 
                 // Retried until accepted, so the loop never ends if oppFacialMats has too few
                 // entries to meet the rules below.
@@ -50,7 +50,7 @@ public class OppFacialExprScript : MonoBehaviour {
                     // clash.
                     if ((oppIndexes[i] == oppIndexes[j]) || ((oppIndexes[i] % CheckPositionManager.oppLength + 1) == (oppIndexes[j] % CheckPositionManager.oppLength + 1)) || ((oppIndexes[i] % CheckPositionManager.oppLength + 1) == (PlayerPrefs.GetInt("SelectedFlag") - 1)))
                     {
-                        flag = 1;
+                        rejected = 1;
                         break;
                     }
 
@@ -60,9 +60,9 @@ public class OppFacialExprScript : MonoBehaviour {
                 // checked here for it.
                 if ((i == 0) && ((oppIndexes[i] % CheckPositionManager.oppLength + 1) == (PlayerPrefs.GetInt("SelectedFlag") - 1)))
                 {
-                    flag = 1;
+                    rejected = 1;
                 }
-            } while (flag == 1);
+            } while (rejected == 1);
             savedIndexes = savedIndexes + (oppIndexes[i].ToString()) + (";");
         }
         PlayerPrefs.SetString("SelectedOpponentFacialIndexes", savedIndexes);

@@ -116,9 +116,9 @@ public class OpponentMovement : MonoBehaviour
         {
             if (!RollOn.instance.rollFlag)
             {
-                Vector3 temp = gameObject.transform.position;
-                temp.x = Mathf.Clamp(temp.x, -restrictedX, restrictedX);
-                gameObject.transform.position = new Vector3(temp.x, gameObject.transform.position.y, gameObject.transform.position.z);
+                Vector3 clampedPos = gameObject.transform.position;
+                clampedPos.x = Mathf.Clamp(clampedPos.x, -restrictedX, restrictedX);
+                gameObject.transform.position = new Vector3(clampedPos.x, gameObject.transform.position.y, gameObject.transform.position.z);
             }
         }
     }
@@ -132,8 +132,6 @@ public class OpponentMovement : MonoBehaviour
     IEnumerator OppMoveLeftHorizontalEffect()
     {
         float startTime = Time.time;
-        Vector3 oldPos = gameObject.transform.position;
-		float newXPos = oldPos.x - oppMoveToPos;
         
 
         while (Time.time < startTime + EndTimeXPos)
@@ -162,8 +160,6 @@ public class OpponentMovement : MonoBehaviour
 	IEnumerator OppMoveRightHorizontalEffect()
 	{
 		float startTime = Time.time;
-		Vector3 oldPos = gameObject.transform.position;
-		float newXPos = oldPos.x + oppMoveToPos;
 
 
 		while (Time.time < startTime + EndTimeXPos) {

@@ -41,39 +41,39 @@ public class OpponentsNameScript : MonoBehaviour {
 	public static void shuffleOpponentIndexes() {
 		// The retry loop only ends if enough indexes pass the rules. opponentNames.Count has to be
 		// well above oppLength, or the loop can spin forever.
-		int[] tempArr = new int[CheckPositionManager.oppLength];
+		int[] pickedIndexes = new int[CheckPositionManager.oppLength];
 		int newRandFlag = 0;
-		string commaSepatedString = string.Empty;
+		string indexesString = string.Empty;
 		for (int i = 0; i < CheckPositionManager.oppLength; i++) {
 			do {
 				newRandFlag = 0;
 				// Random.Range with int arguments excludes the upper bound, so indexes run from 0
 				// to opponentNames.Count - 1.
-				tempArr [i] = Random.Range (0, opponentNames.Count);
+				pickedIndexes [i] = Random.Range (0, opponentNames.Count);
 				for (int j = 0; j < i; j++) {
 					// check for duplicate random numbers;
-					if (tempArr [i] == tempArr [j]) { // Check for both indexes equal
+					if (pickedIndexes [i] == pickedIndexes [j]) { // Check for both indexes equal
 						newRandFlag = 1;
 						break;
-					} else if (tempArr [i] % CheckPositionManager.oppLength + 1 == tempArr [j] % CheckPositionManager.oppLength + 1) {	// Check for both indexes equal from starting index to an index means first two Opps
+					} else if (pickedIndexes [i] % CheckPositionManager.oppLength + 1 == pickedIndexes [j] % CheckPositionManager.oppLength + 1) {	// Check for both indexes equal from starting index to an index means first two Opps
 						newRandFlag = 1;
 						break;
-					} else if (tempArr [i] % CheckPositionManager.oppLength + 1 == PlayerPrefs.GetInt ("SelectedFlag") - 1) {	// Check for flag's index is not equal to any opponent
+					} else if (pickedIndexes [i] % CheckPositionManager.oppLength + 1 == PlayerPrefs.GetInt ("SelectedFlag") - 1) {	// Check for flag's index is not equal to any opponent
 						newRandFlag = 1;
 						break;
 					}
 				}
 
 				// Check opp syncs with selected color index
-				if (i == 0 && tempArr [i] % CheckPositionManager.oppLength + 1 == PlayerPrefs.GetInt ("SelectedFlag") - 1) {
+				if (i == 0 && pickedIndexes [i] % CheckPositionManager.oppLength + 1 == PlayerPrefs.GetInt ("SelectedFlag") - 1) {
 					newRandFlag = 1;
 				}
 			} while (newRandFlag == 1);
 			// Each value is written with a trailing ';'. The reader splits on ';' and reads only
 			// the first oppLength parts, so the empty last part is skipped.
-			commaSepatedString = commaSepatedString + tempArr [i].ToString () + ";";
+			indexesString = indexesString + pickedIndexes [i].ToString () + ";";
 		}
-		PlayerPrefs.SetString ("SelectedOpponentNameIndexes", commaSepatedString);
+		PlayerPrefs.SetString ("SelectedOpponentNameIndexes", indexesString);
 	}
 
 	/// <summary>
@@ -81,9 +81,9 @@ public class OpponentsNameScript : MonoBehaviour {
 	/// string splits into one empty part, and int.Parse fails on it.
 	/// </summary>
 	public static List<int> getSelectedOpponentsIndexes() {
-		string stringArr = PlayerPrefs.GetString ("SelectedOpponentNameIndexes");
+		string indexesString = PlayerPrefs.GetString ("SelectedOpponentNameIndexes");
 		var list = new List<int> ();
-		var indxes = new List<string> (stringArr.Split (';'));
+		var indxes = new List<string> (indexesString.Split (';'));
 		for (int i = 0; i < CheckPositionManager.oppLength; i++) {
 			list.Add(int.Parse(indxes[i]));
 		}

@@ -15,15 +15,15 @@ public class PlayerFacialExpressions : MonoBehaviour {
 	[Space]
 	public GameObject playerDeadFacialExp;
 
-	public static Sprite playerFacialIndex;
-	private int tempRandNo;
+	public static Sprite playerFacialSprite;
+	private int lastRandNo;
 	private List<int> visitedRandNos;
 
 	[Space]
 	public TextMesh playerPosText, playerNameText;
 
 	private bool facialFlag, missedFacialFlag, deadFacialFlag;
-	private Vector3 tempExpObj;
+	private Vector3 targetScale;
 
 	// Use this for initialization
 	void Start () {
@@ -70,55 +70,52 @@ public class PlayerFacialExpressions : MonoBehaviour {
 				// Past x = ±1.5 the face mirrors toward the side it is on. At 9.5 * deltaTime per
 				// frame, the flip takes a handful of frames to settle.
 				if (Player.transform.position.x < -1.5f) {
-					tempExpObj = collisionLook_expressionObj [i].gameObject.transform.localScale;
-					tempExpObj = new Vector3 (-1f, collisionLook_expressionObj [i].gameObject.transform.localScale.y, collisionLook_expressionObj [i].gameObject.transform.localScale.z);
-					collisionLook_expressionObj [i].gameObject.transform.localScale = Vector3.Lerp (collisionLook_expressionObj [i].gameObject.transform.localScale, tempExpObj, 9.5f * Time.deltaTime);
+					targetScale = collisionLook_expressionObj [i].gameObject.transform.localScale;
+					targetScale = new Vector3 (-1f, collisionLook_expressionObj [i].gameObject.transform.localScale.y, collisionLook_expressionObj [i].gameObject.transform.localScale.z);
+					collisionLook_expressionObj [i].gameObject.transform.localScale = Vector3.Lerp (collisionLook_expressionObj [i].gameObject.transform.localScale, targetScale, 9.5f * Time.deltaTime);
 				} else if (Player.transform.position.x > 1.5f) {
-					tempExpObj = collisionLook_expressionObj [i].gameObject.transform.localScale;
-					tempExpObj = new Vector3 (1f, collisionLook_expressionObj [i].gameObject.transform.localScale.y, collisionLook_expressionObj [i].gameObject.transform.localScale.z);
-					collisionLook_expressionObj [i].gameObject.transform.localScale = Vector3.Lerp (collisionLook_expressionObj [i].gameObject.transform.localScale, tempExpObj, 9.5f * Time.deltaTime);
+					targetScale = collisionLook_expressionObj [i].gameObject.transform.localScale;
+					targetScale = new Vector3 (1f, collisionLook_expressionObj [i].gameObject.transform.localScale.y, collisionLook_expressionObj [i].gameObject.transform.localScale.z);
+					collisionLook_expressionObj [i].gameObject.transform.localScale = Vector3.Lerp (collisionLook_expressionObj [i].gameObject.transform.localScale, targetScale, 9.5f * Time.deltaTime);
 				} else {
-					tempExpObj = collisionLook_expressionObj [i].gameObject.transform.localScale;
-					tempExpObj = new Vector3 (1f, collisionLook_expressionObj [i].gameObject.transform.localScale.y, collisionLook_expressionObj [i].gameObject.transform.localScale.z);
-					collisionLook_expressionObj [i].gameObject.transform.localScale = Vector3.Lerp (collisionLook_expressionObj [i].gameObject.transform.localScale, tempExpObj, 9.5f * Time.deltaTime);
+					targetScale = collisionLook_expressionObj [i].gameObject.transform.localScale;
+					targetScale = new Vector3 (1f, collisionLook_expressionObj [i].gameObject.transform.localScale.y, collisionLook_expressionObj [i].gameObject.transform.localScale.z);
+					collisionLook_expressionObj [i].gameObject.transform.localScale = Vector3.Lerp (collisionLook_expressionObj [i].gameObject.transform.localScale, targetScale, 9.5f * Time.deltaTime);
 				}
 			}
 		}
 	}
 
 	public void ShowCollisionLook(){
-		int rand = (int)Random.Range (0, collisionLook_expressionObj.Length);
+		int rand = Random.Range (0, collisionLook_expressionObj.Length);
 		// Only one reroll happens, so a number seen before can still come out. A repeat is not
 		// added to the list again.
 		if (visitedRandNos.Contains (rand)) {
-			rand = (int)Random.Range (0, collisionLook_expressionObj.Length);
+			rand = Random.Range (0, collisionLook_expressionObj.Length);
 		}else {
 			visitedRandNos.Add (rand);
 		}
 		for(int i = 0; i < collisionLook_expressionObj.Length; i++){
 			if (collisionLook_expressionObj [i].activeSelf) {
-				GameObject obj = collisionLook_expressionObj [i];
 				collisionLook_expressionObj [i].gameObject.SetActive (false);
 			}
 		}
 		//random expression
-		tempRandNo = rand;
+		lastRandNo = rand;
 		// playerFacialUIs has to be at least as long as collisionLook_expressionObj, because both
 		// are indexed with the same rand.
-		playerFacialIndex = playerFacialUIs [rand];
-		GameObject obj2 = collisionLook_expressionObj [rand];
-		obj2.gameObject.SetActive (true);
+		playerFacialSprite = playerFacialUIs [rand];
+		collisionLook_expressionObj [rand].gameObject.SetActive (true);
 	}
 
 	public void ShowMissedLook(){
-		int rand = (int)Random.Range (0, missedLook_expressionObj.Length);
+		int rand = Random.Range (0, missedLook_expressionObj.Length);
 		for(int i = 0; i < collisionLook_expressionObj.Length; i++){
 			collisionLook_expressionObj[i].gameObject.SetActive (false);
 		}
 		//random expression
-		tempRandNo = rand;
-		GameObject obj = missedLook_expressionObj [rand];
-		obj.gameObject.SetActive (true);
+		lastRandNo = rand;
+		missedLook_expressionObj [rand].gameObject.SetActive (true);
 	}
 
 	public void ShowDeadLook(){

@@ -35,8 +35,8 @@ public class RankPalletsManager : MonoBehaviour {
 	void Start () {
 		// Scales against a 480x320 reference. On a 960-wide screen, wmult is 2 and the cross line
 		// is 176 wide.
-		wmult = (float)Screen.width / 480.0f;
-		hmult = (float)Screen.height / 320.0f;
+		wmult = Screen.width / 480.0f;
+		hmult = Screen.height / 320.0f;
 		crossFlag = false;
 		redLineFlag = false;
 	}
@@ -195,13 +195,11 @@ public class RankPalletsManager : MonoBehaviour {
 	}
 
 	private string getNameAt(int indx){
-		string tempName = namesAsPerPositions [indx].ToString ();
-		return tempName;
+		return namesAsPerPositions [indx].ToString ();
 	}
 
 	private Sprite getSpriteAt(int indx){
-		Sprite sprite = expressionsAsPerPositions [indx];
-		return sprite;
+		return expressionsAsPerPositions [indx];
 	}
 
 	/// <summary>

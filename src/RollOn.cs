@@ -88,15 +88,15 @@ public class RollOn : MonoBehaviour {
 			}
 			UINameFlag = true;
 
-			// Random.Range with ints excludes the upper bound, so num is 1 or 2.
-			int num = Random.Range(1,3); 
+			// Random.Range with ints excludes the upper bound, so hitClipNumber is 1 or 2.
+			int hitClipNumber = Random.Range(1,3); 
 			if(SoundManager.instance.soundFx.isPlaying)
 			{
-				SoundManager.PlayBgAudioOneShot("HitOpp" + num);
+				SoundManager.PlayBgAudioOneShot("HitOpp" + hitClipNumber);
 			} 
 			else 
 			{
-				SoundManager.PlaySfx("HitOpp" + num);
+				SoundManager.PlaySfx("HitOpp" + hitClipNumber);
 			}
 			// oppRollOnFlag was set just above, so this check always passes and the reset always
 			// starts.

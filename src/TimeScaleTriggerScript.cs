@@ -78,7 +78,7 @@ public class TimeScaleTriggerScript : MonoBehaviour {
 				collideFlag = true;
 				// Normal speed is restored here only when the saved "FirstOppMissed" value is 1,
 				// and that value is then cleared.
-				if (PlayerPrefs.GetInt ("FirstOppMissed") == (int)1) {
+				if (PlayerPrefs.GetInt ("FirstOppMissed") == 1) {
 					Time.timeScale = 1.0f;
 					PlayerPrefs.SetInt ("FirstOppMissed", 0);
 				}
@@ -104,7 +104,7 @@ public class TimeScaleTriggerScript : MonoBehaviour {
 		}
 
 		// If the first opponent was missed, use the timescale at later levels too
-		if (MissedOppDashEffect.firstOppMissFlag == (int)1 && LevelManager.instance.playingLevelNum>=2) {
+		if (MissedOppDashEffect.firstOppMissFlag == 1 && LevelManager.instance.playingLevelNum>=2) {
 			if (FarColliderFlag == true && MovementController.instance.isGrounded == true && GlobalValues.isPaused == false) {
 					// A fraction of 3 is clamped to 1, so this sets 0.45 on every frame the
 					// condition holds.
@@ -157,7 +157,7 @@ public class TimeScaleTriggerScript : MonoBehaviour {
 			if (LevelManager.instance.playingLevelNum <= 2) {
 				StartCoroutine (HitBadgeEntryEffect ());
 			}
-			if (MissedOppDashEffect.firstOppMissFlag == (int)1) {
+			if (MissedOppDashEffect.firstOppMissFlag == 1) {
 				print ("firstOppMissFlag " + MissedOppDashEffect.firstOppMissFlag);
 				StartCoroutine (HitBadgeEntryEffect ());	
 			}

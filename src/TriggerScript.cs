@@ -51,7 +51,7 @@ public class TriggerScript : MonoBehaviour {
 		}
 
 		// To use timescral at level2 and 3 , if first level is missed
-		if (MissedOppDashEffect.firstOppMissFlag == (int)1) {
+		if (MissedOppDashEffect.firstOppMissFlag == 1) {
 			// Use timescale key at it's first level and at angry dash scene
 			if (hitFlag == true && MissedOppDashEffect.missGameOverFlag == false) {
 				TimeScaleTriggerScript.instance.FarColliderFlag = false;

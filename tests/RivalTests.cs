@@ -35,7 +35,7 @@ namespace Tests
 		static string Pos() { return Game.Find<TextMesh>("PlayerPosText").text; }
 
 		[Fact]
-		public void Job14_RivalsGetNamesAndPlacesMoveOnTriggersFallToADashAndAMissEndsTheRun()
+		public void RivalsGetNamesAndPlacesMoveOnTriggersFallToADashAndAMissEndsTheRun()
 		{
 			Play(1);
 			int[] names = PlayerPrefs.GetString("SelectedOpponentNameIndexes").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
@@ -80,7 +80,7 @@ namespace Tests
 			Assert.Equal("4th. ", Pos());
 			Assert.Equal(new[] { OppName(4), OppName(3), OppName(2), "You", OppName(1) }, Enumerable.Range(1, 5).Select(n => Game.Text("RankName" + n)));
 			Assert.Equal(PlayerTint, Row(4).color);
-			Assert.Equal(PlayerFacialExpressions.playerFacialIndex, Game.Find<Image>("RankFace4").sprite);
+			Assert.Equal(PlayerFacialExpressions.playerFacialSprite, Game.Find<Image>("RankFace4").sprite);
 			Assert.Equal("NameBarDead", Row(5).sprite.name);
 			Assert.Equal("DeadFaceUI", Game.Find<Image>("RankFace5").sprite.name);
 			Assert.True(Crossed(5));
@@ -99,7 +99,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job15_CrownLevelBossTakesThreeRamsAndGivesTheCrown()
+		public void CrownLevelBossTakesThreeRamsAndGivesTheCrown()
 		{
 			Play(6, () => PlayerPrefs.SetInt("loopCount", 1));
 			Assert.False(Game.Active("RankPallets"));
