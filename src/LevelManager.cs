@@ -107,8 +107,6 @@ public class LevelManager : MonoBehaviour
         else
         {
             // levelComplete already raised loopCount for this wrap.
-            int loop = PlayerPrefs.GetInt("loopCount", 0);
-            PlayerPrefs.SetInt("loopCount", loop);
             CurrentLevel = 1;
             PlayerPrefs.SetInt("Newlevel", CurrentLevel);
             bl_SceneLoader.instance.LoadLevel("Level" + CurrentLevel);

@@ -77,11 +77,8 @@ public class RankPalletsManager : MonoBehaviour {
 			expressionLabels[0].GetComponent<Image> ().sprite = getSpriteAt (0);
 			expressionLabels[1].GetComponent<Image> ().sprite = getSpriteAt (1);
 			expressionLabels[2].GetComponent<Image> ().sprite = getSpriteAt (CheckPositionManager.oppLength - 2);
-			// Rows 0 to 2 were just assigned directly, row 2 with the entry at oppLength - 2 that it
-			// shows, so the check below finds it already set.
-			if (nameLabels[2].text != getNameAt((CheckPositionManager.oppLength-2))){
-				StartCoroutine (setNameLabel(2, getNameAt(CheckPositionManager.oppLength - 2), getSpriteAt (CheckPositionManager.oppLength - 2)));
-			}
+			// Rows 0 to 2 are assigned directly, row 2 with the entry at oppLength - 2 that it shows;
+			// only rows 3 and 4 animate to their entries.
 			if (nameLabels[3].text != getNameAt((CheckPositionManager.oppLength-1))){
 				StartCoroutine (setNameLabel(3, getNameAt(CheckPositionManager.oppLength - 1), getSpriteAt (CheckPositionManager.oppLength - 1)));
 			}

@@ -11,7 +11,6 @@ public class UpperCaseSentence : MonoBehaviour
     {
         Sentence = "dorin tk";
         print(FirstLetterUpperCaseSentence(Sentence));
-        finalString = string.Empty;
     }
 
     // Update is called once per frame
